@@ -1,0 +1,7 @@
+namespace ralnelin
+{
+/// <summary>
+/// типа пользователей
+/// </summary>
+		public enum eUserType { User, Operator, Administrator, SuperVisor };
+}

@@ -1,0 +1,147 @@
+using System;
+using System.Xml;
+
+namespace ralnelin
+{
+    /*
+      Register font schema
+     */
+    public class ssFont
+    {
+        private byte _Color = 0x00;
+        private bool _Bold = false;
+        private bool _Italic = false;
+        private bool _Underline = false;
+        private bool _Strikethrough = false;
+        private bool _Outline = false;
+        private byte _Shadow = 0x00;
+        private String _FontName;
+        /// <summary>
+        /// _FontName and _Size have no explicit defaults, so an unset font writes a zero size.
+        /// </summary>
+        private byte _Size;
+  
+        //Функции работы с шрифтом
+        public XmlNode GetXMLData(XmlDocument XMLDoc)
+        {
+            // Only FontName, Bold, Color and Size are emitted. Bold is written as "1" and only
+            // when it is set. Color is always black, whatever the Color property holds. Italic,
+            // Underline, Strikethrough, Outline and Shadow are not written.
+            XmlElement xeFont;  // Element node
+            XmlAttribute xaColor;    // Attribute Node
+
+            xeFont = XMLDoc.CreateElement("ss", "Font", "urn:schemas-microsoft-com:office:spreadsheet");
+
+            //FontName
+            xaColor = xeFont.SetAttributeNode("FontName", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaColor.Value = _FontName;
+
+            if (_Bold)
+            {
+                xaColor = xeFont.SetAttributeNode("Bold", "urn:schemas-microsoft-com:office:spreadsheet");
+                xaColor.Value = "1";
+            }
+
+            //Color
+            xaColor = xeFont.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaColor.Value = "#000000";
+
+            xaColor = xeFont.SetAttributeNode("Size", "urn:schemas-microsoft-com:office:spreadsheet");
+            // Size is a byte, so only whole sizes from 0 to 255 can be written.
+            xaColor.Value = Size.ToString();
+
+            return (XmlNode)xeFont;
+        }
+
+        //Color
+        public byte Color
+        {
+            get
+            {
+                return _Color;
+            }
+            set
+            {
+                _Color = value;
+            }
+        }
+
+        //FontName
+        public String FontName
+        {
+            get
+            {
+                return _FontName;
+            }
+            set
+            {
+                _FontName = value;
+            }
+        }
+
+        //Size
+        public byte Size
+        {
+            get
+            {
+                return _Size;
+            }
+            set
+            {
+                _Size = value;
+            }
+        }
+
+        //Bold
+        public bool Bold
+        {
+            get
+            {
+                return _Bold;
+            }
+            set
+            {
+                _Bold = value;
+            }
+        }
+
+        //Italic
+        public bool Italic
+        {
+            get
+            {
+                return _Italic;
+            }
+            set
+            {
+                _Italic = value;
+            }
+        }
+
+        //Underline
+        public bool Underline
+        {
+            get
+            {
+                return _Underline;
+            }
+            set
+            {
+                _Underline = value;
+            }
+        }
+
+        //Strikethrough
+        public bool Strikethrough
+        {
+            get
+            {
+                return _Strikethrough;
+            }
+            set
+            {
+                _Strikethrough = value;
+            }
+        }
+    }
+}

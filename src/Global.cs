@@ -12,7 +12,7 @@ namespace ralnelin
 	}
 
 	public enum	enErrorsID{
-		R_OK,												// нет ошибки
+		ERR_OK,												// нет ошибки
 		ERR_INCORRECT_STRING_ID,							// ошибочный номер строки
 		ERR_UNKNOWN_ERROR_CODE,								// ошибочный код ошибки
 		ERR_UNKNOWN_USER_TYPE,								// ошибочный тип пользователя
@@ -28,8 +28,9 @@ namespace ralnelin
 		ERR_INCORRECT_FILE_PATH,							// ошибка в файле данных
 		ERR_IMPORT_INFORMATION_MO_SUPPORT,					// данные информационного объекта не поддерживаются при импорте
 		ERR_INC_CALL_ORDER_FUNK,							// некорректный порядок вызову ф-ий
+		ERR_FILE_WRITE_ERROR,								// ошибка записи файла
 		/// <summary>
-		/// Must stay last: its value is the count of error codes, so new codes go before it; R_OK
+		/// Must stay last: its value is the count of error codes, so new codes go before it; ERR_OK
 		/// is 0, so 0 means success.
 		/// </summary>
 		ERRS_N												// количество ошибок библиотеки
@@ -37,6 +38,19 @@ namespace ralnelin
 	}
 
 
+
+	/// <summary>
+	/// Status flags of a reading's State, one bit each, in the order of the legend.
+	/// </summary>
+	public enum	AT_STATUSES{
+		DATA_WAS_OVERFLOW = 0x01,							// переполнение
+		DATA_WAS_RESTORED = 0x02,							// значение восстановлено
+		DATA_WAS_CHANGED_BY_OPERATOR = 0x04,				// изменено оператором
+		DATA_VALUE_CAN_BE_NOT_ACCURATE = 0x08,				// значение может быть неточным
+		DATA_PARAPMETERS_WAS_CHANGED = 0x10,				// изменены параметры
+		DATA_VALUE_OUT_OF_LIMIT = 0x20,						// значение вне допустимых пределов
+		DATA_WAS_DAMAGED = 0x40								// данные повреждены
+	}
 
 	/// <summary>
 	/// Members take values 0 to 4 in this order; reordering changes every stored or compared value.

@@ -1,5 +1,4 @@
 using ralnelin.ExportConfig;
-using ralnelin.report;
 using System;
 using System.Windows.Forms;
 
@@ -55,11 +54,11 @@ namespace ralnelin
             }
             catch (ATFormatException ERFORMAT)
             {
-                throw new CustomException((ulong)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
+                throw new CustomException((int)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
             catch (CustomException customex)
             {
-                throw new CustomException((ulong)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
+                throw new CustomException((int)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
         }
 
@@ -77,15 +76,15 @@ namespace ralnelin
             }
             catch (ATLibraryException ERR)
             {
-                throw new CustomException((ulong)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
+                throw new CustomException((int)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
             catch (ATFormatException ERFORMAT)
             {
-                throw new CustomException((ulong)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
+                throw new CustomException((int)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
             catch (CustomException customex)
             {
-                throw new CustomException((ulong)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
+                throw new CustomException((int)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
 
         }

@@ -51,4 +51,12 @@
 		DateTimeInRows,
 		DateTimeInCollumns
 	}
+
+	/// <summary>
+	/// Null is the "no session" value of a row. Sessions are numbered from 0, so Null is -1.
+	/// </summary>
+	public enum enRowType
+	{
+		Null = -1
+	}
 }

@@ -161,6 +161,7 @@ namespace ralnelin
             CfgHeaderTable = new clConfigHeaderTable(XMLManager.GetXmlDocument(), ssStyles, LastNodeName, 0, 0, false);
             CfgTable = new clConfigTable(XMLManager.GetXmlDocument(), ssStyles, LastNodeName, GetCaptionDesc, GetValueDesc, ProcCallBack);
             CfgHeaderTable.Update(Header, atSessionList.GetLastSessionName(XMLManager.GetXmlDocument(), LastNodeName));
+            currHeader = Header;
 
             // добавление таблицы конфигурации
             CfgTable.AddTable(ConfigData);
@@ -209,7 +210,7 @@ namespace ralnelin
         {
             // Styles are written into the document only when the last worksheet name equals the
             // Information caption followed by " 0".
-            if (XMLManager.GenLastWorkSheetName() == (cConst.fpGetCaptionText(enCaptions.INFORMATION) + " " + 0))
+            if (XMLManager.GenLastWorkSheetName() == (cConst.GetCaptionText(enCaptions.Information) + " " + 0))
                 FillStyles();
 
             string WorkSheetName = XMLManager.GenNewWorksheetName();
@@ -402,7 +403,7 @@ namespace ralnelin
                                     // characters for instantaneous values and 15 otherwise. A
                                     // shorter name is replaced by the placeholder, which sets the
                                     // minimum column width.
-                                    if (Header.__ValueType == (int)enValueType.INSTANTANEOUS)
+                                    if (Header.__ValueType == (int)VT.VT_INSTANT)
                                         if (newMC[i].Name.Length < "XXXXXXXXXXXXXXXXXX".Length)
                                             newMC[i].MeasString = "XXXXXXXXXXXXXXXXXX";
                                         else
@@ -615,7 +616,7 @@ namespace ralnelin
                 AddBorder(Style, Position, 1d);
             Style.Font = new ssFont();
             Style.Font.FontName = "Tahoma";
-            Style.Font.Size = 8d;
+            Style.Font.Size = 8;
             Style.Font.Bold = IsBold;
             Style.Font.Color = FontColor;
             return Style;
@@ -640,7 +641,7 @@ namespace ralnelin
             ssStyles[0].Borders = new ssBorders();
             ssStyles[0].Font = new ssFont();
             ssStyles[0].Font.FontName = "Calibri";
-            ssStyles[0].Font.Size = 8d;
+            ssStyles[0].Font.Size = 8;
             ssStyles[0].Font.Color = BaseColor;
 
             //1

@@ -33,5 +33,33 @@
 		P_CURRENT,
 		P_NONE
 	}
+
+	/// <summary>
+	/// The periods of PT under the short names that the data table compares with.
+	/// </summary>
+	internal enum enPeriodType
+	{
+		ss = PT.P_SECOND,
+		mm = PT.P_MINUTE,
+		hh = PT.P_HOUR,
+		dd = PT.P_DAY,
+		mt = PT.P_MONTH,
+		yy = PT.P_YEAR,
+		rr = PT.P_CURRENT
+	}
+
+	/// <summary>
+	/// Kinds of values in extHeader.__ValueType. d_FULL is the instantaneous type (VT_INSTANT),
+	/// which gets the wide value column here as in StdTableManager.
+	/// </summary>
+	internal enum enSpeedType
+	{
+		d_FULL = VT.VT_INSTANT,	// мгновенные значения
+		d_POUINT,
+		d_HEAT,					// тепло
+		d_COLD,					// холод
+		d_WATER,				// вода
+		d_INFO					// информационные значения
+	}
 	
 }

@@ -235,7 +235,7 @@ namespace ralnelin
             equalExportTypeNode = root.SelectSingleNode(nodePath, nsmgr);
             
             // In OnAll mode an existing match is discarded, so every call adds a new sheet.
-            if (ExportType == enExportType.OnAll) {
+            if (ExportType == enExportType.AllInOne) {
                 equalExportTypeNode = null;
             }
 
@@ -334,7 +334,7 @@ namespace ralnelin
             }
             // In OnAll mode several sheets share the same key, so the last one in document order
             // is taken.
-            if(cSetting.GetExportType() == enExportType.OnAll) {
+            if(cSetting.GetExportType() == enExportType.AllInOne) {
                 XmlNodeList Nodes = root.SelectNodes(nodePath, nsmgr);
                 if(Nodes.Count == 0)
                     throw new ATFormatException();

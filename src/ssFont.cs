@@ -54,15 +54,15 @@ namespace ralnelin
         }
 
         //Color
-        public byte Color
+        public System.Drawing.Color Color
         {
             get
             {
-                return _Color;
+                return System.Drawing.Color.Empty;
             }
             set
             {
-                _Color = value;
+                _Color = 0x00;
             }
         }
 

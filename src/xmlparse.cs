@@ -120,12 +120,6 @@ namespace ralnelin
 
 	}
 
-	public enum enMCIDShowStyle
-	{
-		DateTimeInRows,
-		DateTimeInCollumns
-	};
-
 	public class stMC
 	{
 		public string Name;

@@ -446,7 +446,7 @@ namespace ralnelin
                     {
                         ssData = new ssData(ssType.String);
                         ssData.Value = "";
-                        ssCell = new ssCell(4, enDataType.DMStatus);
+                        ssCell = new ssCell(6, enDataType.DMStatus);
 
                         ssCell.StyleID = Styles[43].ID;
                         currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));

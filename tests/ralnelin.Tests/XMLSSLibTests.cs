@@ -1,0 +1,43 @@
+using System.Xml;
+using Xunit;
+
+namespace ralnelin.Tests
+{
+    public class XMLSSLibTests
+    {
+        [Fact]
+        public void TextsAndChecks()
+        {
+            Assert.Equal("Ошибка размера файла", XMLSSLib.GetErrorDescriptions((int)enErrorsID.ERR_FILE_SIZE_ERROR, 0));
+            Assert.Equal("Ошибка записи файла", XMLSSLib.GetErrorDescriptions((int)enErrorsID.ERR_FILE_WRITE_ERROR, 0));
+            Assert.Equal("Выгрузка в Excel", XMLSSLib.GetCaptionDecription((int)enCaptionsID.CAP_EXPORT_IN_EXCEL, 0));
+            // Every code has a description of its own.
+            System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
+            for (int Code = 0; Code < (int)enErrorsID.ERRS_N; Code++)
+            {
+                Assert.DoesNotContain(XMLSSLib.GetErrorDescriptions(Code, 0), Texts);
+                Texts.Add(XMLSSLib.GetErrorDescriptions(Code, 0));
+            }
+            XMLSSLib.SetUserType((byte)eUserType.Operator, "", "");
+            XMLSSLib.SetLanguage(1049);
+
+            ATLibraryException Error = Assert.Throws<ATLibraryException>(delegate { XMLSSLib.GetErrorDescriptions((int)enErrorsID.ERRS_N, 0); });
+            Assert.Equal((int)enErrorsID.ERR_UNKNOWN_ERROR_CODE, Error.GetErrorCode());
+            Error = Assert.Throws<ATLibraryException>(delegate { XMLSSLib.SetUserType(9, "", ""); });
+            Assert.Equal((int)enErrorsID.ERR_UNKNOWN_USER_TYPE, Error.GetErrorCode());
+        }
+
+        [Fact]
+        public void AHostsCaptionTextsNameTheSheets()
+        {
+            Export.UseNewFile();
+            Main.fpGetCaptionText = delegate (int ID) { return "Caption" + ID; };
+            Main.Activate();
+            Main.NewList(TableType.Config, enNodeType.Config, Export.Key);
+            XmlDocument Doc = Export.Saved();
+            Main.fpGetCaptionText = null;
+            Assert.Equal(1, Export.Select(Doc, "//ss:Worksheet[@ss:Name='Caption27 1']").Count);
+            Assert.Equal(67, Export.Select(Doc, "//ss:Styles/ss:Style").Count);
+        }
+    }
+}

@@ -234,7 +234,7 @@ namespace ralnelin
             // sheet is reused.
             equalExportTypeNode = root.SelectSingleNode(nodePath, nsmgr);
             
-            // In OnAll mode an existing match is discarded, so every call adds a new sheet.
+            // In AllInOne mode an existing match is discarded, so every call adds a new sheet.
             if (ExportType == enExportType.AllInOne) {
                 equalExportTypeNode = null;
             }
@@ -332,7 +332,7 @@ namespace ralnelin
             else {
                 nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + cSetting.GetExportType() + "']");
             }
-            // In OnAll mode several sheets share the same key, so the last one in document order
+            // In AllInOne mode several sheets share the same key, so the last one in document order
             // is taken.
             if(cSetting.GetExportType() == enExportType.AllInOne) {
                 XmlNodeList Nodes = root.SelectNodes(nodePath, nsmgr);

@@ -65,8 +65,8 @@ namespace ExportSample
             Header.ValueType = "Среднее";
             Header.PeriodType = "30";
             Header.PeriodCount = "4";
-            Header.__ValueType = 1;
-            Header.__PeriodType = 1;
+            Header.__ValueType = 1;     // VT_AVERAGE
+            Header.__PeriodType = 1;    // P_MINUTE
             Header.__PeriodCount = 30;
             Manager.CreateTableHeader(Key, Header);
             extMCInfo[] Channels = { new extMCInfo(1), new extMCInfo(2) };

@@ -89,6 +89,19 @@ namespace ralnelin.Tests
                 Assert.Equal(Export.Span(Rows[0]), Export.Span(Row));
         }
 
+        [Fact]
+        public void DataColumnsTakeTheSetWidthWhenNotAutoSized()
+        {
+            Export.UseNewFile();
+            Settings.Default.AutoSizeDataColumn = false;
+            Settings.Default.DataColumnWidth = 30;
+            Export.SaveData(new int[][] { new int[] { 0 } });
+            XmlNodeList Rows = Export.Rows(Export.Saved(), enTableType.DataMeasTable);
+            // 30 mm in columns of 3 mm, beyond the first.
+            Assert.Equal(9, Export.MergeAcross(Rows[0].ChildNodes[1]));
+            Assert.Equal(9, Export.MergeAcross(Rows[1].ChildNodes[1]));
+        }
+
         // The date labels of the data table: by value type, period, and the interval setting.
         [Theory]
         [InlineData((int)enSpeedType.d_POUINT, (int)PT.P_MINUTE, 30, true, "Дата/время", "14.12.2026 00:00 - 00:30")]

@@ -28,9 +28,7 @@ public class InfoTable
      nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
      nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
 
-          // The worksheet name is placed straight into the XPath, so a name holding an apostrophe
-          // breaks the query.
-          string Xpath = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']");
+          string Xpath = string.Format("//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
           this.Worksheet = XMLDoc.SelectSingleNode(Xpath, nsm);
           // A missing worksheet or table means the document is not in the expected format, and
           // construction fails.
@@ -39,14 +37,14 @@ public class InfoTable
 			throw new ATFormatException();
 		}
 
-          Xpath = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table");
+          Xpath = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheetName));
           this.Table = this.Worksheet.SelectSingleNode(Xpath, nsm);
           if (this.Table == null)
           {
 			throw new ATFormatException();
 		}
 
-          Xpath = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+          Xpath = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
           RowList = this.Worksheet.SelectNodes(Xpath, nsm);
 
 
@@ -265,8 +263,8 @@ public class InfoTable
                             // When ColumsCount > 1, each journal value column consumes its own
                             // Data entry, so i advances here and the outer loop skips those
                             // entries; one output row groups ColumsCount consecutive entries, and
-                            // Data.Length short of a full group leads to an index exception caught
-                            // below.
+                            // Data.Length short of a full group is reported as
+                            // ERR_INTERNAL_LIBRARY_ERROR.
                             i++;
                             sloData = (StructLineJournal)Data[i];
                             NumbRowDefOfOject = MaxValNumbRow(NumbRowDefOfOject, sloData.NumbRow);
@@ -295,7 +293,7 @@ public class InfoTable
                 Table.AppendChild(XMLNode);
             }
         }
-        catch(Exception Exp) { Exp.ToString();}
+        catch(Exception) { throw new ATLibraryException(enErrorsID.ERR_INTERNAL_LIBRARY_ERROR); }
 
         // Adds the fixed leading columns to the value column count: date/time plus source when
         // decr is 0, e.g. 3 value columns give 5 columns to fit, or 4 without source.
@@ -322,7 +320,7 @@ public class InfoTable
       XmlNode XMLNode = null; 
       RowCoordinats = OffsetX + 1;
       ColCoordinats = OffsetY + i + 1;
-      string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row[" + ColCoordinats + "]//ss:Cell[" + RowCoordinats+ "]//ss:Data");
+      string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row[" + ColCoordinats + "]//ss:Cell[" + RowCoordinats+ "]//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
       XMLNode = XMLDoc.SelectSingleNode(xpath, nsm);
 
 
@@ -346,7 +344,7 @@ public class InfoTable
        XmlNode CellNode = null;
        RowCoordinats = OffsetX + 1;
        ColCoordinats = OffsetY + i + 1;
-       string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row[" + ColCoordinats + "]//ss:Cell[" + RowCoordinats+ "]");
+       string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row[" + ColCoordinats + "]//ss:Cell[" + RowCoordinats+ "]", XMLDef.XPathLiteral(WorkSheetName));
        CellNode = XMLDoc.SelectSingleNode(xpath, nsm);
        // Any addressed cell that is absent raises ATFormatException, and cells earlier in the loop
        // have already been changed.
@@ -386,7 +384,7 @@ public class InfoTable
        XmlNode CellNode = null;
        RowCoordinats = OffsetX + 1;
        ColCoordinats = OffsetY + i + 1;
-       string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row[" + ColCoordinats + "]//ss:Cell[" + RowCoordinats+ "]");
+       string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row[" + ColCoordinats + "]//ss:Cell[" + RowCoordinats+ "]", XMLDef.XPathLiteral(WorkSheetName));
        CellNode = XMLDoc.SelectSingleNode(xpath, nsm);
        if (CellNode == null)
        {

@@ -57,6 +57,8 @@ namespace ralnelin
             try
             {
                 NeedToEdit = File.ReadAllLines(cSetting.GetFilePath());
+                // Save leaves the file read-only; the flag is cleared as Save does before writing.
+                File.SetAttributes(cSetting.GetFilePath(), FileAttributes.Normal);
                 // The file is read whole before this writer truncates it, so reading and writing
                 // the same path is possible only in this order.
                 StreamWriter NewFile = new StreamWriter(cSetting.GetFilePath(), false);
@@ -81,12 +83,14 @@ namespace ralnelin
             }
             catch (Exception)
             {
+                throw new CustomException(10);
             }
         } 
 
         /// <summary>
         /// Normalises the event dates of one journal line to "dd.MM.yyyy HH:mm:ss" and appends the
-        /// line to ValueColumns. On any exception the line is not appended and nothing is reported.
+        /// line to ValueColumns. A date that does not parse is reported as ERR_INTERNAL_LIBRARY_ERROR
+        /// and the line is not appended.
         /// </summary>
         public void AddInformationColumns(StructLineJournal Value)
         {
@@ -144,7 +148,7 @@ namespace ralnelin
             }
             catch (System.Exception)
             {
-                enErrorsID.ERR_INTERNAL_LIBRARY_ERROR.ToString();
+                throw new ATLibraryException(enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
         }
 
@@ -386,18 +390,18 @@ namespace ralnelin
                     {
                         if (currMCInfo[j].MCID == Data[i].MCID)
                         {
-                            for (int k = 0; k < extMCInfo.Tariffs.Length; k++)
+                            for (int k = 0; k < currMCInfo[j].Tariffs.Length; k++)
                             {
-                                if (extMCInfo.Tariffs[k].ID == Data[i].TariffID)
+                                if (currMCInfo[j].Tariffs[k].ID == Data[i].TariffID)
                                 {
                                     newMC[i].TariffID = Data[i].TariffID;
                                     newMC[i].MCID = Data[i].MCID;
                                     // With a single tariff the bare channel name is used;
                                     // otherwise the tariff description is appended in parentheses.
-                                    if (extMCInfo.Tariffs.Length == 1)
+                                    if (currMCInfo[j].Tariffs.Length == 1)
                                         newMC[i].Name = currMCInfo[j].MCIDName;
                                     else
-                                        newMC[i].Name = currMCInfo[j].MCIDName + "(" + extMCInfo.Tariffs[k].Desc + ")";
+                                        newMC[i].Name = currMCInfo[j].MCIDName + "(" + currMCInfo[j].Tariffs[k].Desc + ")";
 
                                     // MeasString is at least as long as the placeholder: 18
                                     // characters for instantaneous values and 15 otherwise. A
@@ -467,13 +471,13 @@ namespace ralnelin
             int Len = 0;
             string XPathExpression;
             if (GroupID == -1)
-                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName +
-                                "']//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
-                                "'] [@ss:Session='" + Session + "']");
+                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name={0}" +
+                                "]//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
+                                "'] [@ss:Session='" + Session + "']", XMLDef.XPathLiteral(WorkSheetName));
             else
-                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName +
-                                "']//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
-                                "'] [@ss:Session='" + Session + "'][@ss:GroupID='" + GroupID + "']");
+                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name={0}" +
+                                "]//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
+                                "'] [@ss:Session='" + Session + "'][@ss:GroupID='" + GroupID + "']", XMLDef.XPathLiteral(WorkSheetName));
             XmlNodeList NodeList = XMLDoc.SelectNodes(XPathExpression, NSmgr);
             for (int i = 0; i < NodeList.Count; i++)
             {
@@ -540,13 +544,13 @@ namespace ralnelin
             NSmgr.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
             string XPathExpression;
             if (GroupID == -1)
-                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName +
-                                "']//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
-                                "'] [@ss:Session='" + Session + "']");
+                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name={0}" +
+                                "]//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
+                                "'] [@ss:Session='" + Session + "']", XMLDef.XPathLiteral(WorkSheetName));
             else
-                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName +
-                                "']//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
-                                "'] [@ss:Session='" + Session + "'][@ss:GroupID='" + GroupID + "']");
+                XPathExpression = String.Format("ss:Workbook//ss:Worksheet[@ss:Name={0}" +
+                                "]//ss:Table//ss:Row[@ss:TableType='" + TableType.ToString() +
+                                "'] [@ss:Session='" + Session + "'][@ss:GroupID='" + GroupID + "']", XMLDef.XPathLiteral(WorkSheetName));
             XmlNodeList NodeList = XMLDoc.SelectNodes(XPathExpression, NSmgr);
             for (int i = 0; i < NodeList.Count; i++)
             {

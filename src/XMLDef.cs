@@ -19,5 +19,16 @@ namespace ralnelin
 			"General", "General Number", "General Date", "Long Date", "Medium Date", "Short Date",
 			"Long Time", "Medium Time", "Short Time", "Currency", "Euro Currency", "Fixed",
 			"Standard", "Percent", "Scientific", "Yes/No", "True/False", "On/Off" };
+
+		/// <summary>
+		/// Text as an XPath string literal, such as a sheet name in [@ss:Name=...]: in apostrophes,
+		/// in quotes when it holds an apostrophe, and joined by concat() when it holds both.
+		/// </summary>
+		public static string XPathLiteral(string Text)
+		{
+			if (Text.IndexOf('\'') < 0) return "'" + Text + "'";
+			if (Text.IndexOf('"') < 0) return "\"" + Text + "\"";
+			return "concat('" + Text.Replace("'", "', \"'\", '") + "')";
+		}
 	}
 }

@@ -9,11 +9,12 @@ namespace ralnelin
 	{
 		public static string GetCaptionDecription(int CaptionID,byte Length)
 		{
-			if(cConst.GetCaptionText(29).Length < CaptionID)
+			// The caption id is first mapped through CAPTIONS_ID to a caption number.
+			if(CaptionID >= cConst.CAPTIONS_ID.Length)
 			{
 				throw new ATLibraryException(enErrorsID.ERR_INCORRECT_STRING_ID);
 			}
-			return cConst.GetCaptionText(29);
+			return cConst.GetCaptionText(cConst.CAPTIONS_ID[CaptionID]);
 		}
 		public static string GetErrorDescriptions(int ErrorCode, byte Length)
 		{
@@ -47,6 +48,7 @@ namespace ralnelin
 			frmSetting.ShowInTaskbar = false;
 			// The dialog is modal, and this call returns only when it closes.
 			frmSetting.ShowDialog(Control.FromHandle(MainHWND));
+			frmSetting.Dispose();
 		}
 	}
 	public class ssAlignment
@@ -119,7 +121,7 @@ namespace ralnelin
 		public ssData(ssType Type)
 		{
 			Value = "";
-			_Type = ssType.String;
+			_Type = Type;
 		}
 		public string Value
 		{

@@ -37,9 +37,7 @@ namespace ralnelin
             nsmgr.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
             XmlElement root = XMLDoc.DocumentElement;
 
-            // The sheet name is pasted into the XPath literal, so a name containing an apostrophe
-            // breaks the query.
-            String xPathToSheet = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']");
+            String xPathToSheet = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
             XmlNode thisSheet = root.SelectSingleNode(xPathToSheet, nsmgr);            
 
             return thisSheet;
@@ -80,6 +78,10 @@ namespace ralnelin
                     System.IO.File.SetAttributes(currFilePath, System.IO.FileAttributes.ReadOnly);
                 }
                 catch(XmlException) {
+                    // Only an empty file, as the constructor leaves it when nothing was saved, is
+                    // started anew; a file with content that does not parse is kept and refused.
+                    if(new System.IO.FileInfo(currFilePath).Length != 0)
+                        throw new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
                     System.IO.File.SetAttributes(currFilePath, System.IO.FileAttributes.Normal);
                     System.IO.FileStream fs = System.IO.File.Create(FilePath);
                     fs.Close();
@@ -302,7 +304,7 @@ namespace ralnelin
             string sheetName = cConst.GetCaptionText(27) + " " + newIndex.ToString();
             
             // check for existing
-            nodePath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + sheetName + "']");
+            nodePath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(sheetName));
             XmlNode thisSheet = root.SelectSingleNode(nodePath, nsmgr);
 
             // If a sheet with that name already exists, for example after a sheet was removed and
@@ -343,8 +345,9 @@ namespace ralnelin
             else {
                 xmlNode = root.SelectSingleNode(nodePath, nsmgr);
             }
-            // If no sheet matches in the other modes, xmlNode is null and this line throws
-            // NullReferenceException.
+            // If no sheet matches in the other modes, that is reported as in AllInOne mode.
+            if(xmlNode == null)
+                throw new ATFormatException();
             xmlNode = xmlNode.ParentNode.ParentNode;
             
             // The unprefixed "Name" attribute is checked first, the reverse of the order used in
@@ -396,8 +399,7 @@ namespace ralnelin
             // The row is appended to the sheet named in Row.WorkSheetName; the new ssTable only
             // acts as the helper that does the writing.
             NewTable.AddRows(this.XMLDoc, NewRow, Row.WorkSheetName);
-            // This always returns false, even after the row was added.
-            return false;
+            return true;
         }
 
 

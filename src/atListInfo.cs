@@ -35,7 +35,7 @@ namespace ralnelin
             XmlNode NodeWorkSheet = null, ListInfo = null;
 
             XmlElement root = XMLDoc.DocumentElement;
-            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + _Name + "']", new Object[0]);
+            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]", XMLDef.XPathLiteral(_Name));
             NodeWorkSheet = root.SelectSingleNode(xPath, nsm);
             if (NodeWorkSheet == null)
             {

@@ -21,11 +21,11 @@ namespace ralnelin
 
             // If the sheet has no MCIDs node, a detached node is created. It becomes part of the
             // document only when atSettings.GetXMLNode appends it.
-            String Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//at:Settings//at:MCIDs");
+            String Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//at:Settings//at:MCIDs", XMLDef.XPathLiteral(WorkSheetName));
             atMCIDsNode = XMLDoc.SelectSingleNode(Path, nsmgr);
             if(atMCIDsNode!=null )
             {
-                Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='"+WorkSheetName+"']//at:Settings//at:MCIDs//at:MCID");
+                Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//at:Settings//at:MCIDs//at:MCID", XMLDef.XPathLiteral(WorkSheetName));
                 XmlNodeList atNodeMCIDs =XMLDoc.SelectNodes(Path, nsmgr);
                 if (atNodeMCIDs.Count == 0)
                 {

@@ -37,21 +37,21 @@ namespace ralnelin
             XmlNodeList xnListInfo;
 
             XmlElement root = XMLDoc.DocumentElement;
-            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + WorkSheetName + "']", new Object[0]);
+            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]", XMLDef.XPathLiteral(WorkSheetName));
             XmlNode xnWorkSheet = root.SelectSingleNode(xPath, nsm);
             if (xnWorkSheet == null)
             {
                 throw new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             }
 
-            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + WorkSheetName + "']//ss:SessionList", new Object[0]);
+            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]//ss:SessionList", XMLDef.XPathLiteral(WorkSheetName));
             xnAdd = root.SelectSingleNode(xPath, nsm);
             if (xnAdd == null)
             {
                 throw new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             }
 
-            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + WorkSheetName + "']//ss:SessionList//ss:Session", new Object[0]);
+            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]//ss:SessionList//ss:Session", XMLDef.XPathLiteral(WorkSheetName));
             xnListInfo = root.SelectNodes(xPath, nsm);
 
             // The qualified name "ss:N" is tried first, then the bare "N", so both spellings are
@@ -86,14 +86,14 @@ namespace ralnelin
             XmlNodeList xnListInfo;
 
             XmlElement root = XMLDoc.DocumentElement;
-            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + WorkSheetName + "']", new Object[0]);
+            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]", XMLDef.XPathLiteral(WorkSheetName));
             XmlNode xnWorkSheet = root.SelectSingleNode(xPath, nsm);
             if (xnWorkSheet == null)
             {
                 return false;
             }
 
-            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + WorkSheetName + "']//ss:SessionList", new Object[0]);
+            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]//ss:SessionList", XMLDef.XPathLiteral(WorkSheetName));
             xnAdd = root.SelectSingleNode(xPath, nsm);
             if (xnAdd == null)
             {
@@ -102,7 +102,7 @@ namespace ralnelin
                 xnWorkSheet.AppendChild(xnAdd);
             }
 
-            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = '" + WorkSheetName + "']//ss:SessionList//ss:Session", new Object[0]);
+            xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name = {0}]//ss:SessionList//ss:Session", XMLDef.XPathLiteral(WorkSheetName));
             xnListInfo = root.SelectNodes(xPath, nsm);
 
             //Создать сессию

@@ -19,7 +19,7 @@ namespace ralnelin
             nsmgr.AddNamespace("at", "urn:admintools:storage:exportinspreedsheet");
 
 
-            String Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='"+WorkSheetName+"']");
+            String Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
             // This local variable hides the WorkSheet field, so the field always stays null.
             XmlNode WorkSheet = XMLDoc.SelectSingleNode(Path, nsmgr);
             // An unknown sheet name throws ATFormatException. Settings are only created inside an
@@ -27,7 +27,7 @@ namespace ralnelin
             if (WorkSheet == null) 
                 throw new ATFormatException();
 
-            Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//at:Settings");
+            Path = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//at:Settings", XMLDef.XPathLiteral(WorkSheetName));
             atNodeSettings = XMLDoc.SelectSingleNode(Path, nsmgr);
             if (atNodeSettings == null)
             {

@@ -79,6 +79,11 @@ namespace ralnelin
         };
 
         /// <summary>
+        /// Номер заголовка для каждого enCaptionsID (индекс - enCaptionsID).
+        /// </summary>
+        public static readonly int[] CAPTIONS_ID = new int[] { 0, 29 };
+
+        /// <summary>
         /// Returns caption ID: the host's text when Main.fpGetCaptionText is set, otherwise the
         /// library's own. An unknown ID throws ERR_INCORRECT_STRING_ID.
         /// </summary>

@@ -38,7 +38,7 @@ namespace ralnelin
 			nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
 
 			//Начало рабочего листа с заданным именем
-			string xpath = string.Format("//ss:Worksheet[@ss:Name='"+WorkSheetName+"']");
+			string xpath = string.Format("//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
 			this.Worksheet = XMLDoc.SelectSingleNode(xpath,nsm);
 
 			if(Worksheet==null)
@@ -47,7 +47,7 @@ namespace ralnelin
 			}
 
 			//Начало таблицы
-			xpath = string.Format("//ss:Worksheet[@ss:Name='"+WorkSheetName+"']//ss:Table");
+			xpath = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheetName));
 			this.Table=Worksheet.SelectSingleNode(xpath,nsm);
 
 			if(Table==null)
@@ -56,7 +56,7 @@ namespace ralnelin
 			}
 
 			//Начало строк заголовка журнала сформированного конфигурирования в Excel таблице
-			xpath = string.Format("//ss:Worksheet[@ss:Name='"+WorkSheetName+"']//ss:Table//ss:Row");
+			xpath = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
 			this.RowList = Worksheet.SelectNodes(xpath,nsm);
 
 			if(RowList.Count<_offsetY)
@@ -70,7 +70,7 @@ namespace ralnelin
 				}
 
 				// Обновляем информацию
-				xpath = string.Format("//ss:Worksheet[@ss:Name='"+WorkSheetName+"']//ss:Table//ss:Row");
+				xpath = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
 				this.RowList = Worksheet.SelectNodes(xpath,nsm);
 			}
 
@@ -315,10 +315,10 @@ namespace ralnelin
 			if((Header.DateTime!=null)&&(Header.DateTime.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DataTimeVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DataTimeVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				// A value cell that has never been written has no Data element. One is appended
@@ -326,10 +326,10 @@ namespace ralnelin
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DataTimeVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DataTimeVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node1 = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -346,19 +346,19 @@ namespace ralnelin
 			if((Header.DeviceName!=null)&&(Header.DeviceName.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DeviceVersionNameVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DeviceVersionNameVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DeviceVersionNameVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DeviceVersionNameVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node1 = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -377,19 +377,19 @@ namespace ralnelin
 			if((Header.NetAddress!=null)&&(Header.NetAddress.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_ObjAddressVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_ObjAddressVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_ObjAddressVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_ObjAddressVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node1 = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -406,19 +406,19 @@ namespace ralnelin
 			if((Header.DeviceAddress!=null)&&(Header.DeviceAddress.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevAddressVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevAddressVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevAddressVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevAddressVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node2 = node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -436,19 +436,19 @@ namespace ralnelin
 			if((Header.Identifier!=null)&&(Header.Identifier.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevIdentVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevIdentVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevIdentVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_DevIdentVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node1 = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -465,19 +465,19 @@ namespace ralnelin
 			if((Header.FactoryNumber!=null)&&(Header.FactoryNumber.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_FactoryNumberVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_FactoryNumberVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_FactoryNumberVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_FactoryNumberVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node1 = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -495,19 +495,19 @@ namespace ralnelin
 			if((Header.CfgName!=null)&&(Header.CfgName.Length>0))
 			{
 				xpath = string.Format("ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name={0}]"
 					+"//ss:Table"
 					+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_NodeTypeVal+"']//ss:Data");
+					+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_NodeTypeVal+"']//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(xpath,nsm);
 
 				if(node==null)
 				{
 					xpath = string.Format("ss:Workbook"
-						+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+						+"//ss:Worksheet[@ss:Name={0}]"
 						+"//ss:Table"
 						+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']"
-						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_NodeTypeVal+"']");
+						+"//ss:Cell[@ss:DataType='"+enDataType.CfgHeader_NodeTypeVal+"']", XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode node1 = XMLDoc.SelectSingleNode(xpath,nsm);
 
 					ssData data = new ssData(ssType.String);
@@ -522,18 +522,19 @@ namespace ralnelin
 			}
 
 			xpath = string.Format("ss:Workbook"
-				+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+				+"//ss:Worksheet[@ss:Name={0}]"
 				+"//ss:Table"
-				+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']");
-			// This picks the first header row of the session. Counting its preceding siblings
-			// gives its zero-based position among the table's children.
+				+"//ss:Row[@ss:TableType='"+enTableType.ConfigHeaderTable+"'] [@ss:Session='"+Session+"']", XMLDef.XPathLiteral(WorkSheetName));
+			// This picks the first header row of the session. Counting the rows among its
+			// preceding siblings gives its zero-based position among the table's rows.
 			XmlNode LastRow = XMLDoc.SelectSingleNode(xpath,nsm);
 
 			int r = 0;
 			while(LastRow.PreviousSibling!=null)
 			{
 				LastRow = LastRow.PreviousSibling;
-				r++;
+				if(LastRow.LocalName == "Row")
+					r++;
 			}
 
 			// _offsetY is replaced by the position found in the document. Resizing then targets
@@ -566,7 +567,7 @@ namespace ralnelin
 				y = OffsetY+n+1;
 
 				xpath = "//ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name=" + XMLDef.XPathLiteral(WorkSheetName) + "]"
 					+"//ss:Table"
 					+"//ss:Row["+y+"]"
 					+"//ss:Cell["+x+"]//ss:Data";
@@ -598,7 +599,7 @@ namespace ralnelin
 
                 
 				xpath = "//ss:Workbook"
-					+"//ss:Worksheet[@ss:Name='"+WorkSheetName+"']"
+					+"//ss:Worksheet[@ss:Name=" + XMLDef.XPathLiteral(WorkSheetName) + "]"
 					+"//ss:Table"
 					+"//ss:Row["+y+"]"
 					+"//ss:Cell["+x+"]";
@@ -646,7 +647,7 @@ namespace ralnelin
 
 
                 xpath = "//ss:Workbook"
-                    + "//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+                    + "//ss:Worksheet[@ss:Name=" + XMLDef.XPathLiteral(WorkSheetName) + "]"
                     + "//ss:Table"
                     + "//ss:Row[" + y + "]"
                     + "//ss:Cell[" + x + "]";

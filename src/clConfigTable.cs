@@ -22,8 +22,6 @@ namespace ralnelin
 
 	      /// <summary>
 	      /// Throws ATFormatException when the named worksheet or its Table is missing.
-	      /// WorkSheetName is placed inside single quotes in the XPath, so it must not contain a
-	      /// single quote.
 	      /// </summary>
 	      public clConfigTable(XmlDocument XMLDoc,  ssStyle[] ssStyles, String WorkSheetName,
             dlgtGetCaptionDesc GetCaptionDesc, dlgtGetValueDesc GetValueDesc, dlgtProcCallBack ProcCallBack)
@@ -40,7 +38,7 @@ namespace ralnelin
             nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
             nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
 
-            String xPath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']", new Object[0]);
+            String xPath = String.Format("//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
             currWorkSheet = XMLDoc.SelectSingleNode(xPath, nsm);
             if (currWorkSheet == null) throw new ATFormatException();
 
@@ -51,7 +49,7 @@ namespace ralnelin
 
             // The path starts with //, so it is evaluated from the document root even though it is
             // called on currWorkSheet. The first Table of that worksheet wins.
-            xPath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table", new Object[0]);
+            xPath = String.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheetName));
             currTable = currWorkSheet.SelectSingleNode(xPath, nsm);
             if (currTable == null) throw new ATFormatException();
         }
@@ -78,7 +76,7 @@ namespace ralnelin
             int offsetX = 0;
 
             //Добавление TEXT
-            String xPath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row", new Object[0]);
+            String xPath = String.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
             XmlNodeList NodeList = currWorkSheet.SelectNodes(xPath, nsm);
             ssRow row = new ssRow(Session);
             ssCell cell = new ssCell();
@@ -343,7 +341,7 @@ namespace ralnelin
 	        int ColumnWidth = 0;
 
             //Для нахождения наибольшей ширины колонки
-            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row", new Object[0]);
+            String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
             XmlNodeList NodeList = XMLDoc.SelectNodes(xPath, nsm);
 
 	        for (int j = 0; j < RowsCount; ++j)
@@ -378,6 +376,7 @@ namespace ralnelin
                 {
                     xaMergeAcross = XMLDoc.CreateAttribute("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                     xaMergeAcross.Value = MaxColumnWidth.ToString();
+                    xnAdd.Attributes.Append((XmlAttribute)xaMergeAcross);
                 }
                 else
                 {
@@ -397,7 +396,7 @@ namespace ralnelin
 		        Yi = OffsetY + j + 1;
                 XmlNode xaMergeAcross = null;
                 XmlNode xnCell = null;
-                String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row[" + Yi.ToString() + "]//ss:Cell[" + Xi.ToString() + "]", new Object[0]);
+                String xPath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row[" + Yi.ToString() + "]//ss:Cell[" + Xi.ToString() + "]", XMLDef.XPathLiteral(WorkSheetName));
                 xnCell = XMLDoc.SelectSingleNode(xPath, nsm);
                 if (xnCell == null) throw new ATFormatException();
 
@@ -406,6 +405,7 @@ namespace ralnelin
                 {
                     xaMergeAcross = XMLDoc.CreateAttribute("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                     xaMergeAcross.Value = MaxColumnWidth.ToString();
+                    xnCell.Attributes.Append((XmlAttribute)xaMergeAcross);
                 }
                 else
                 {

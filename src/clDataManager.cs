@@ -95,7 +95,7 @@ namespace ralnelin
             nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
             nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
             nsm.AddNamespace("at", "urn:admintools:storage:exportinspreedsheet");
-            String strng = string.Format("ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table");
+            String strng = string.Format("ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(this.WorkSheetName));
             Table = XMLDoc.SelectSingleNode(strng, nsm);
             if (Table == null)
             {
@@ -144,11 +144,11 @@ namespace ralnelin
                     //Add empty row before added
                     currentRow = new ssFastRow(Session,enTableType.Null);
                     Table.AppendChild(currentRow.GetXMLData(XMLDoc));
-                    // Without the MC info table an extra session row is appended here, so the
-                    // header row found below is this one and not the timestamp row.
+                    // Without the MC info table an extra empty row is appended here; it has no table
+                    // type, so the header row found below is still the timestamp row.
                     if (cSetting.GetIsExportMCInfo() == false)
                     {
-                        currentRow = new ssFastRow(Session, enTableType.DataMeasTable);
+                        currentRow = new ssFastRow(Session, enTableType.Null);
                         Table.AppendChild(currentRow.GetXMLData(XMLDoc));
                     }
                     //Add timestamp 
@@ -167,11 +167,9 @@ namespace ralnelin
                     Table.AppendChild(currentRow.GetXMLData(XMLDoc));
 
                     //Set start row for replacing
-                    strng = string.Format("//ss:Worksheet[@ss:Name='"+
-                                            WorkSheetName+
-                                            "']//ss:Table//ss:Row[@ss:TableType='"+
+                    strng = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row[@ss:TableType='"+
                                                         enTableType.DataMeasTable.ToString()+
-                                            "'] [@ss:Session='" + this.Session.ToString() + "']");
+                                            "'] [@ss:Session='" + this.Session.ToString() + "']", XMLDef.XPathLiteral(WorkSheetName));
                     // SelectSingleNode returns the first row of this session and table type. Every
                     // later header cell and the NextSibling walk in AddDataToMC start from this
                     // row.
@@ -273,13 +271,10 @@ namespace ralnelin
                 // currentRow is left on the new row so AddDataToMC appends this point's values to
                 // it.
                 this.currentRow = Table.AppendChild(MeasRow.GetXMLData(XMLDoc));
-                // This branch returns before AddMCID and the settings node write, so in that
-                // combination the point is not registered.
                 if (IsShowMCTable == true && IsShowLegend == false)
                 {
                     StdTableManager.ResizeColumn(XMLDoc, WorkSheetName, this.Session,
                         enTableType.DataMeasTable, -1, 0, true);
-                    return;
                 }
                 else if (this.IsShowLegend == true)
                 {
@@ -315,7 +310,7 @@ namespace ralnelin
             // Uses the latest session read from the document, not the session stored at
             // construction.
             int curSession = atSessionList.GetLastSessionName(XMLDoc, WorkSheetName);
-            String strng = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table");
+            String strng = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(this.WorkSheetName));
             Table = XMLDoc.SelectSingleNode(strng, nsm);
             ssRow LegendRow = new ssRow(enTableType.DataLegendTable, curSession);
             ssCell LegendCell = new ssCell();
@@ -419,10 +414,10 @@ namespace ralnelin
                         ssCell = new ssCell(UserColumnWidth, enDataType.DMValue);
                     }
                     ssData = new ssData(ssType.String);
-                    // State 100000 writes a blank value and a single empty status cell instead of
-                    // the seven flag cells.
+                    // State 100000, or a state with the sign bit set, writes a blank value and a
+                    // single empty status cell instead of the seven flag cells.
                     if (Data[i].State == 100000
-                        || (Data[i].State & int.MinValue) == 1)
+                        || (Data[i].State & int.MinValue) != 0)
                     {
                         ssData.Value = "   ";
                     }
@@ -442,7 +437,7 @@ namespace ralnelin
                     currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));
                     //Add Status
                     if (Data[i].State == 100000
-                        || (Data[i].State & int.MinValue) == 1)
+                        || (Data[i].State & int.MinValue) != 0)
                     {
                         ssData = new ssData(ssType.String);
                         ssData.Value = "";
@@ -607,7 +602,7 @@ namespace ralnelin
 
                 ssData = new ssData(ssType.String);
                     if (Data[0].State == 100000
-                   || (Data[0].State & int.MinValue) == 1)
+                   || (Data[0].State & int.MinValue) != 0)
                 {
                     ssData.Value = "   ";
                 }
@@ -626,7 +621,7 @@ namespace ralnelin
                 currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));
                 //Add Status
                 if (Data[0].State == 100000
-                    || (Data[0].State & int.MinValue) == 1)
+                    || (Data[0].State & int.MinValue) != 0)
                 {
                     ssData = new ssData(ssType.String);
                     ssData.Value = "";
@@ -1095,11 +1090,11 @@ namespace ralnelin
             //Get UseRangeRow
             i = OffsetX + 1;
             j = OffsetY - 1;
-            strng = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table//ss:Row//ss:Cell[" + i + "]//ss:Data");
+            strng = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + i + "]//ss:Data", XMLDef.XPathLiteral(this.WorkSheetName));
             XmlNodeList range = XMLDoc.SelectNodes(strng, nsm);
 
             //Get all nodes with needed ocolumn width
-            strng = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table//ss:Row//ss:Cell[" + i + "]");
+            strng = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + i + "]", XMLDef.XPathLiteral(this.WorkSheetName));
             ML = XMLDoc.SelectNodes(strng, nsm);
             //Get max width wide node value lenght
             for (j = 0; j < RowsCount; j++)
@@ -1162,7 +1157,7 @@ namespace ralnelin
             i = OffsetX + 1;
             // Here ML is indexed from 0, so the first RowsCount matching cells of the sheet are
             // used regardless of OffsetY.
-            strng = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table//ss:Row//ss:Cell[" + i + "]");
+            strng = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + i + "]", XMLDef.XPathLiteral(this.WorkSheetName));
             ML = XMLDoc.SelectNodes(strng, nsm);
             //Get max width wide node value lenght
             for (j = 0; j < RowsCount; j++)
@@ -1215,7 +1210,7 @@ namespace ralnelin
             // Two empty rows are appended after all data as the closing rows of the table.
             ssRow currentRow = new ssRow();
           
-            String strng = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table");
+            String strng = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(this.WorkSheetName));
             XmlNode table = XMLDoc.SelectSingleNode(strng, nsm);
             table.AppendChild(currentRow.GetXMLData(XMLDoc));
             currentRow = new ssRow();

@@ -34,9 +34,7 @@ namespace ralnelin
 			nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
 			ssData ssdataa = null;
 
-			// The sheet name goes into the XPath inside single quotes, so a name that contains an
-			// apostrophe makes the query invalid.
-			string nsmString = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']");
+			string nsmString = string.Format("//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
 			Worksheet = XMLDoc.SelectSingleNode(nsmString, nsm);
 			// The block can only be built into a sheet that already exists. A missing worksheet or
 			// Table element is reported as ATFormatException and not created here.
@@ -44,13 +42,13 @@ namespace ralnelin
 			{
 				throw new ATFormatException();
 			}
-			nsmString = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table");
+			nsmString = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheetName));
 			Table = Worksheet.SelectSingleNode(nsmString, nsm);
 				if (Table == null)
 				{
 					throw new ATFormatException();
 				}
-			nsmString = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+			nsmString = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
 			RowList = Worksheet.SelectNodes(nsmString, nsm);
 
 
@@ -91,7 +89,7 @@ namespace ralnelin
 				}
 				// The row list is queried again so that later code sees the rows that were just
 				// appended.
-				nsmString = string.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+				nsmString = string.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
 				RowList = Worksheet.SelectNodes(nsmString, nsm);
 			}
 
@@ -99,17 +97,17 @@ namespace ralnelin
 			XmlNode AfterNode;
 			XmlNode insertNode;
 
+			// The block is five columns wide: caption, value, spacer, caption, value. Each row
+			// starts with its own top, middle or bottom style so that the cells together form a
+			// frame. ResizeColumn in Update depends on this column order.
+			ssrow = new ssRow(enTableType.DataHeaderTable, RNumber);
+
 			//заглушка
 			for ( int k= 0; k<this._offsetX; k++)
 			{
 				ssceel = new ssCell();
 				ssrow.AddCell(ssceel);
 			}
-
-			// The block is five columns wide: caption, value, spacer, caption, value. Each row
-			// starts with its own top, middle or bottom style so that the cells together form a
-			// frame. ResizeColumn in Update depends on this column order.
-			ssrow = new ssRow(enTableType.DataHeaderTable, RNumber);
 
 			// Every caption and value cell is tagged with an enDataType. Update finds value cells
 			// by this tag, so the tags must stay unique within a block of one session.
@@ -331,7 +329,8 @@ namespace ralnelin
 				RowList = Table.SelectNodes(nsmString,nsm);
 				AfterNode = RowList.Item(_offsetY);
 				insertNode = ssrow.GetXMLData(XMLDoc);
-				node = Table.InsertBefore(insertNode,AfterNode);
+				// The bottom row follows the middle rows, like them.
+				node = Table.InsertAfter(insertNode,node);
 			}
 			// An untagged empty row closes the block and keeps it apart from whatever is appended
 			// next.
@@ -361,13 +360,13 @@ namespace ralnelin
 				// type with the current session, then to the value cell tagged
 				// DHeader_DeviceVersionNameVal, and finally to its Data child.
 				string nodeName2 = "ss:Workbook" + 
-				@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+				@"//ss:Worksheet[@ss:Name={0}]"
 				+ "//ss:Table"
 				+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 				+ @" [@ss:Session='" + RNumber.ToString() + "']"
 				+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DeviceVersionNameVal.ToString() + "']"
 				+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				// There is no Data node yet on the first write after construction, so one is
 				// appended to the cell. On later writes only the existing text is replaced, which
@@ -375,12 +374,12 @@ namespace ralnelin
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DeviceVersionNameVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.DeviceName;
@@ -398,23 +397,23 @@ namespace ralnelin
 			if (Header.DataTypeName != null && Header.DataTypeName.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DataTypeVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DataTypeVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = node = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.DataTypeName;
@@ -431,23 +430,23 @@ namespace ralnelin
 			if (Header.NetAddress != null && Header.NetAddress.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_ObjectAddressVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_ObjectAddressVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.NetAddress;
@@ -464,23 +463,23 @@ namespace ralnelin
 			if (Header.ValueType != null && Header.ValueType.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_ValueTypeVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_ValueTypeVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = node = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.ValueType;
@@ -497,24 +496,24 @@ namespace ralnelin
 			if (Header.DeviceAddress != null && Header.DeviceAddress.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DeviceAddressVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DeviceAddressVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = node = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.DeviceAddress;
@@ -532,23 +531,23 @@ namespace ralnelin
 			if (Header.PeriodType != null && Header.PeriodType.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_PeriodVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_PeriodVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.PeriodType;
@@ -565,23 +564,23 @@ namespace ralnelin
 			if (Header.Identifier != null && Header.Identifier.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DeviceIdentVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DeviceIdentVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.Identifier;
@@ -597,23 +596,23 @@ namespace ralnelin
 			if (Header.PeriodCount != null && Header.PeriodCount.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_PeriodCountVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_PeriodCountVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = node = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.PeriodCount;
@@ -629,23 +628,23 @@ namespace ralnelin
 			if (Header.FactoryNumber != null && Header.FactoryNumber.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_FactoryNumberVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_FactoryNumberVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.FactoryNumber;
@@ -661,23 +660,23 @@ namespace ralnelin
 			if (Header.DateTime != null && Header.DateTime.Length != 0)
 			{
 				string nodeName2 = "ss:Workbook" + 
-					@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+					@"//ss:Worksheet[@ss:Name={0}]"
 					+ "//ss:Table"
 					+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 					+ @" [@ss:Session='" + RNumber.ToString() + "']"
 					+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DateTimeVal.ToString() + "']"
 					+ "//ss:Data";
-				string nsmString = string.Format(nodeName2);
+				string nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 				node = XMLDoc.SelectSingleNode(nsmString, nsm);
 				if (node == null)
 				{
 					nodeName2 = "ss:Workbook" + 
-						@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+						@"//ss:Worksheet[@ss:Name={0}]"
 						+ "//ss:Table"
 						+ "//ss:Row[@ss:TableType='" + enTableType.DataHeaderTable.ToString() + "']"
 						+ @" [@ss:Session='" + RNumber.ToString() + "']"
 						+ "//ss:Cell[@ss:DataType='" + enDataType.DHeader_DateTimeVal.ToString() + "']";
-					nsmString = string.Format(nodeName2);
+					nsmString = string.Format(nodeName2, XMLDef.XPathLiteral(WorkSheetName));
 					XmlNode nodeParent = XMLDoc.SelectSingleNode(nsmString, nsm);
 					ssData ssdata = new ssData(ssType.String);
 					ssdata.Value = Header.DateTime;
@@ -719,20 +718,20 @@ namespace ralnelin
 			// text width. The second query selects all cells in that column, which receive the
 			// span.
 			string nsmString1 = string.Format("//ss:Workbook" + 
-				@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+				@"//ss:Worksheet[@ss:Name={0}]"
 				+ "//ss:Table"
 				+ "//ss:Row"
 				+ "//ss:Cell"
 				+ '['+column.ToString()+']'
-				+ "//ss:Data");
+				+ "//ss:Data", XMLDef.XPathLiteral(WorkSheetName));
 			XmlNodeList nodes1 = XMLDoc.SelectNodes(nsmString1, nsm);
 
 			string nsmString2 = string.Format("//ss:Workbook" + 
-				@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+				@"//ss:Worksheet[@ss:Name={0}]"
 				+ "//ss:Table"
 				+ "//ss:Row"
 				+ "//ss:Cell"
-				+ '['+column.ToString()+']');
+				+ '['+column.ToString()+']', XMLDef.XPathLiteral(WorkSheetName));
 			XmlNodeList nodes2 = XMLDoc.SelectNodes(nsmString2, nsm);
 
 			// The first pass finds the largest span among the rows. The width of each text is
@@ -793,11 +792,11 @@ namespace ralnelin
 			XmlNode node;
 			XmlNode Paranode;
 			string nsmString1 = string.Format("//ss:Workbook" + 
-				@"//ss:Worksheet[@ss:Name='" + WorkSheetName + "']"
+				@"//ss:Worksheet[@ss:Name={0}]"
 				+ "//ss:Table"
 				+ "//ss:Row"
 				+ "//ss:Cell"
-				+ '['+column.ToString()+']');
+				+ '['+column.ToString()+']', XMLDef.XPathLiteral(WorkSheetName));
 			XmlNodeList nodes = XMLDoc.SelectNodes(nsmString1, nsm);
 			for (int i=0; i < RowsCount; i++)
 			{

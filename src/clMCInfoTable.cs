@@ -72,21 +72,19 @@ namespace ralnelin
             nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
             nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
 			
-			// The sheet name goes into the XPath literal unescaped, so an apostrophe in it breaks
-			// the lookup.
-			String nodePath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']");
+			String nodePath = String.Format("//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
 			this.Worksheet = XMLDoc.SelectSingleNode(nodePath, nsm);
             if(this.Worksheet == null) {
                 throw new ATFormatException();
             }
 
-            nodePath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table");
+            nodePath = String.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheetName));
             this.Table = Worksheet.SelectSingleNode(nodePath, nsm);
             if(this.Table == null) {
                 throw new ATFormatException();
             }            
 
-            nodePath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+            nodePath = String.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
             this.RowList = Worksheet.SelectNodes(nodePath, nsm);
             // Blank rows are padded until the sheet has at least _offsetY rows, so the header
             // lands below them.
@@ -96,7 +94,7 @@ namespace ralnelin
                 for(int jj = 0; jj < _offsetY - RowList.Count; jj++) {
                     Table.AppendChild(row.GetXMLData(XMLDoc));
                 }
-                nodePath = String.Format("//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+                nodePath = String.Format("//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
                 this.RowList = Worksheet.SelectNodes(nodePath, nsm);
             }
             // Rows tagged with the DataMCInfoTable type and the session mark which rows belong to
@@ -240,13 +238,13 @@ namespace ralnelin
             int lenght = 0;
             // XPath positions start at 1, so a zero-based column index needs +1.
             x = OffsetX + 1;
-            string nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table");
+            string nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(this.WorkSheetName));
             XmlNodeList tableNode = this.XMLDoc.SelectNodes(nodepath, this.nsm);
 
-            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]//ss:Data");
+            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]//ss:Data", XMLDef.XPathLiteral(this.WorkSheetName));
             XmlNodeList cellListNode = this.XMLDoc.SelectNodes(nodepath, this.nsm);
 
-            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + this.WorkSheetName + "']//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]");
+            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]", XMLDef.XPathLiteral(this.WorkSheetName));
             XmlNodeList rowListNode = this.XMLDoc.SelectNodes(nodepath, this.nsm);
 
             for(int ibr = 0; ibr < RowsCount; ibr++) {
@@ -254,10 +252,9 @@ namespace ralnelin
                 
                 data = null;
                 x = OffsetX;
-                y = OffsetY;
-                // Every pass reads the same row y, so the loop measures only one cell however
-                // large RowsCount is.
-                data = rowListNode[y].ChildNodes[0];
+                y = OffsetY + ibr;
+                if (rowListNode[y] != null)
+                    data = rowListNode[y].ChildNodes[0];
                 if(data != null) {
                     lenght = ServiceCell.GetColumnCountMerge(data.InnerText, 10, IsBold);
                     if(lenght > maxlenght) 
@@ -270,17 +267,16 @@ namespace ralnelin
                 XmlNode cell = null;
                 attr = null;
                 x = OffsetX;
-                y = OffsetY;
+                y = OffsetY + ibr;
                 cell = rowListNode[y];
                 if (cell == null) {
                     throw new ATFormatException();
                 }
                 attr = cell.Attributes.GetNamedItem("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                 if(attr == null) {
-                    // The new attribute is never attached to the cell, so the width is stored only
-                    // when MergeAcross already exists.
                     attr = this.XMLDoc.CreateAttribute("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                     attr.Value = maxlenght.ToString();
+                    cell.Attributes.Append((XmlAttribute)attr);
                 }
                 else {
                     attr.Value = maxlenght.ToString();
@@ -297,7 +293,7 @@ namespace ralnelin
             string nodepath;
             XmlNodeList rowListNode;
 
-            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]");
+            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]", XMLDef.XPathLiteral(WorkSheetName));
             rowListNode = this.XMLDoc.SelectNodes(nodepath, this.nsm);
 
             for(int ibr = 0; ibr < RowsCount; ibr++) {
@@ -310,9 +306,9 @@ namespace ralnelin
                 }
                 attr = cell.Attributes.GetNamedItem("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                 if(attr == null) {
-                    // As above, the created attribute is never added to the cell.
                     attr = this.XMLDoc.CreateAttribute("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                     attr.Value = maxlenght.ToString();
+                    cell.Attributes.Append((XmlAttribute)attr);
                 }
                 else {
                     attr.Value = maxlenght.ToString();

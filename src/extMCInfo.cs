@@ -9,9 +9,9 @@ namespace ralnelin
     {
         private int _MCID;
         /// <summary>
-        /// Static: one list shared by all instances, reset to empty by every constructor call.
+        /// The tariffs of this channel.
         /// </summary>
-        public static extTariffInfo[] Tariffs;
+        public extTariffInfo[] Tariffs;
         private String _MCIDName;
         private String _PQGroup;
         private String _PQType;

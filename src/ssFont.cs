@@ -8,7 +8,7 @@ namespace ralnelin
      */
     public class ssFont
     {
-        private byte _Color = 0x00;
+        private String _Color = "#000000";
         private bool _Bold = false;
         private bool _Italic = false;
         private bool _Underline = false;
@@ -25,8 +25,8 @@ namespace ralnelin
         public XmlNode GetXMLData(XmlDocument XMLDoc)
         {
             // Only FontName, Bold, Color and Size are emitted. Bold is written as "1" and only
-            // when it is set. Color is always black, whatever the Color property holds. Italic,
-            // Underline, Strikethrough, Outline and Shadow are not written.
+            // when it is set. Color is written as #RRGGBB, black unless set. Italic, Underline,
+            // Strikethrough, Outline and Shadow are not written.
             XmlElement xeFont;  // Element node
             XmlAttribute xaColor;    // Attribute Node
 
@@ -44,7 +44,7 @@ namespace ralnelin
 
             //Color
             xaColor = xeFont.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaColor.Value = "#000000";
+            xaColor.Value = _Color;
 
             xaColor = xeFont.SetAttributeNode("Size", "urn:schemas-microsoft-com:office:spreadsheet");
             // Size is a byte, so only whole sizes from 0 to 255 can be written.
@@ -62,7 +62,7 @@ namespace ralnelin
             }
             set
             {
-                _Color = 0x00;
+                _Color = String.Format("#{0:X2}{1:X2}{2:X2}", value.R, value.G, value.B);
             }
         }
 

@@ -186,9 +186,9 @@ namespace ralnelin
         }
 
         /// <summary>
-        /// This counts columns from already-written XML cells. A cell without MergeAcross counts as
-        /// 1; otherwise the attribute's value is added as it stands. MergeAcross is looked up
-        /// without a namespace. A non-numeric value makes Convert.ToInt32 throw.
+        /// This counts columns from already-written XML cells. A cell spans its ss:MergeAcross
+        /// value plus one column, or one without it. A non-numeric value makes Convert.ToInt32
+        /// throw.
         /// </summary>
         public static int GetRowCollumnCount(XmlNodeList Cells)
         {
@@ -196,11 +196,11 @@ namespace ralnelin
             int COL = 0;
             for (int i = 0; i < Cells.Count; i++)
             {
-                atrMergeAcross = Cells[i].Attributes.GetNamedItem("MergeAcross");
+                atrMergeAcross = Cells[i].Attributes.GetNamedItem("MergeAcross", "urn:schemas-microsoft-com:office:spreadsheet");
                 if (atrMergeAcross == null)
                     COL++;
                 else
-                    COL += Convert.ToInt32( atrMergeAcross.Value);
+                    COL += Convert.ToInt32( atrMergeAcross.Value) + 1;
             }
             return COL;
         }
@@ -211,15 +211,15 @@ namespace ralnelin
         /// <returns>Количество ячеек.</returns>
         public int GetCollumnCount()
         {
-            // A MergeCell of 0 counts as one column; any other value is added as it stands. For
-            // example, cells with MergeCell 0, 3, 0 give 1 + 3 + 1 = 5.
+            // A cell spans its MergeCell plus one column. For example, cells with MergeCell 0, 3,
+            // 0 give 1 + 4 + 1 = 6.
             int CheckColl = 0;
             for (int I = 0; I < _Cell.Length; I++)
             {
                 if (_Cell[I].MergeCell == 0)
                     CheckColl += 1;
                 else
-                    CheckColl += _Cell[I].MergeCell;
+                    CheckColl += _Cell[I].MergeCell + 1;
             }
             return CheckColl;
         }

@@ -37,9 +37,7 @@ namespace ralnelin
 
             XmlElement root = XMLDoc.DocumentElement;
 
-            // The sheet name is pasted into the XPath as it stands. A name containing an
-            // apostrophe makes the expression invalid.
-            string Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheet + "']");
+            string Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheet));
             XmlNode Wrksh = root.SelectSingleNode(Path, nsmgr);
 
             if (Wrksh == null)
@@ -49,13 +47,13 @@ namespace ralnelin
                 ssWorksheet wrk = new ssWorksheet(WorkSheet);
                 wrk.Table = new ssTable();
                 wrk.AddXMLData(XMLDoc);
-                Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheet + "']");
+                Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheet));
                 Wrksh = root.SelectSingleNode(Path, nsmgr);
             }
 
             if (Wrksh != null)
             {
-                Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheet + "']//ss:Table");
+                Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheet));
                 XmlNodeList parentNode = Wrksh.ChildNodes;
                 // The row is appended to every Table child of the sheet, whether its name is
                 // prefixed or not. With two Table elements, the row would appear twice.

@@ -42,7 +42,7 @@ namespace ralnelin
 	}
 	class MCIDList
 	{
-		string[] _MCIDList;
+		string[] _MCIDList = new string[0];
 
 		public void AddMCID(string MCID)
 		{
@@ -78,7 +78,7 @@ namespace ralnelin
             XmlElement Doc = XMLDoc.DocumentElement;
 
             // Путь к рабочему листу
-            string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + _ListName + "']");
+            string xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(_ListName));
             XmlNode xnDateInterval = Doc.SelectSingleNode(xpath, nsm);
 
             if (xnDateInterval == null)
@@ -87,7 +87,7 @@ namespace ralnelin
             }
             
             // Путь к настройкам рабочего листа
-            xpath = string.Format("//ss:Worksheet//AT:Settings");
+            xpath = string.Format(".//AT:Settings");
             XmlNode xnSettings = xnDateInterval.SelectSingleNode(xpath, nsm);
 
             if (xnSettings == null)
@@ -204,7 +204,7 @@ namespace ralnelin
 			this.XMLDoc = XMLDoc;
 			this.WorkSheetName = WorkSheetName;
 
-			xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table");
+			xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheetName));
 			Table = XMLDoc.SelectSingleNode(xpath, nsm);
 			if (Table == null)
 			{
@@ -228,7 +228,7 @@ namespace ralnelin
 		{
 			if (RowList.Count <= Item)
 			{
-				xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+				xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
 				RowList = XMLDoc.SelectNodes(xpath, nsm);
 				// XmlNodeList returns null for an index past its end, so the null test also covers
 				// Count == Item.
@@ -258,7 +258,7 @@ namespace ralnelin
 
 		public void RefreshRowList()
 		{
-			xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name='" + WorkSheetName + "']//ss:Table//ss:Row");
+			xpath = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row", XMLDef.XPathLiteral(WorkSheetName));
 			RowList = XMLDoc.SelectNodes(xpath, nsm);
 		}
 

@@ -77,8 +77,8 @@ namespace ExportSample
                 Channel.PQGroup = "Энергия";
                 Channel.PQType = "Приём";
                 Channel.PQMSU = "1";
+                Channel.AddTariff(new extTariffInfo(0, "Сумма"));
             }
-            Channels[0].AddTariff(new extTariffInfo(0, "Сумма"));
             Manager.CreateMCInfoTable(Key, Channels);
             for (int MC = 1; MC <= 2; MC++)
             {

@@ -26,7 +26,7 @@ namespace ralnelin.Tests
             Assert.Equal("Условные обозначения|Переполнение|Восстановлено|Изменено оператором|Может быть неточным|Изменены параметры|Вне допустимых пределов|Повреждено", Export.Texts(Legend[1]));
 
             XmlNodeList Rows = Export.Rows(Doc, enTableType.DataMeasTable);
-            Assert.Equal("Дата/время|Канал 1|Статус|Канал 2|Статус", Export.Texts(Rows[0]));
+            Assert.Equal("Дата/время|Канал 1|Статус|Канал 2(Сумма)|Статус", Export.Texts(Rows[0]));
             Assert.Equal("14.12.2026 00:30", Rows[1].ChildNodes[0].InnerText);
             Assert.Equal("14.12.2026 02:00", Rows[4].ChildNodes[0].InnerText);
             Assert.Equal("10,25|20,25|11,25|21,25|12,25|22,25|13,25|23,25", Export.Values(Doc));
@@ -36,6 +36,19 @@ namespace ralnelin.Tests
             // Bit 2 of the flagged reading colours its third status cell (channel 2, period 3).
             Assert.Equal("DataTable_State_2", Rows[3].ChildNodes[12].Attributes["StyleID", Export.SS].Value);
             Assert.Equal(1, Export.Select(Doc, "//ss:Cell[@ss:StyleID='DataTable_State_2']").Count);
+        }
+
+        [Fact]
+        public void UpdateDataTableHeaderWithoutADataHeaderBuildsItOnTheConfigurationSheet()
+        {
+            Export.UseNewFile();
+            StdTableManager Manager = Export.Start(enNodeType.Config);
+            Export.SaveConfig(Manager, Export.NewHeader("0123456"));
+            Manager.UpdateDataTableHeader(Export.Key, Export.NewHeader("0123456"));
+            XmlNodeList Rows = Export.Rows(Export.Saved(), enTableType.DataHeaderTable);
+            Assert.Equal(5, Rows.Count);
+            Assert.StartsWith("Версия прибора|", Export.Texts(Rows[0]));
+            Assert.StartsWith("Заводской номер|0123456|", Export.Texts(Rows[4]));
         }
 
         [Fact]
@@ -50,9 +63,11 @@ namespace ralnelin.Tests
             XmlNodeList Rows = Export.Rows(Doc, enTableType.DataMeasTable);
             Assert.Equal("|14.12.2026 00:30|Статус|14.12.2026 01:00|Статус", Export.Texts(Rows[0]));
             Assert.Equal("Канал 1|10,25||||||||11,25|||||||", Export.Texts(Rows[1]));
-            Assert.Equal("Канал 2|20,25||||||||21,25|||||||", Export.Texts(Rows[2]));
+            Assert.Equal("Канал 2(Сумма)|20,25||||||||21,25|||||||", Export.Texts(Rows[2]));
             Assert.Equal(3, Rows.Count);
             Assert.Equal(Export.Span(Rows[0]), Export.Span(Rows[2]));
+            // Both channels are kept in the sheet's settings.
+            Assert.Equal(2, Doc.GetElementsByTagName("MCID", "urn:admintools:storage:exportinspreedsheet").Count);
         }
 
         [Theory]
@@ -65,12 +80,12 @@ namespace ralnelin.Tests
             Settings.Default.IsExportMCInfo = Channels;
             Settings.Default.IsLegendTable = Legend;
             Settings.Default.IsExportDataTable = Data;
-            Export.SaveData(new int[][] { new int[] { 0, 0 } });
+            Export.SaveData(new int[][] { new int[] { 0, 0 }, new int[] { 0, 0 } });
             XmlDocument Doc = Export.Saved();
 
-            Assert.Equal(Channels ? 2 : 0, Export.Rows(Doc, enTableType.DataMCInfoTable).Count);
+            Assert.Equal(Channels ? 3 : 0, Export.Rows(Doc, enTableType.DataMCInfoTable).Count);
             Assert.Equal(Legend ? 2 : 0, Export.Rows(Doc, enTableType.DataLegendTable).Count);
-            Assert.Equal(Data ? "10,25|11,25" : "", Export.Values(Doc));
+            Assert.Equal(Data ? "10,25|20,25|11,25|21,25" : "", Export.Values(Doc));
         }
 
         [Fact]
@@ -79,12 +94,13 @@ namespace ralnelin.Tests
             Export.UseNewFile();
             Settings.Default.ShowAdditionCharacters = true;
             Settings.Default.NAPoint = 0;
-            Export.SaveData(new int[][] { new int[] { 4, 100000, 1 } });
+            Export.SaveData(new int[][] { new int[] { 4, 100000, 1, int.MinValue } });
             XmlNodeList Rows = Export.Rows(Export.Saved(), enTableType.DataMeasTable);
 
             Assert.Equal("14.12.2026 00:30|10|–|–|+|–|–|–|–", Export.Texts(Rows[1]));
             Assert.Equal("14.12.2026 01:00||", Export.Texts(Rows[2]));
             Assert.Equal("14.12.2026 01:30|--------|+|–|–|–|–|–|–", Export.Texts(Rows[3]));
+            Assert.Equal("14.12.2026 02:00||", Export.Texts(Rows[4]));
             foreach (XmlNode Row in Rows)
                 Assert.Equal(Export.Span(Rows[0]), Export.Span(Row));
         }

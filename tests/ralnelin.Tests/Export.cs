@@ -94,8 +94,11 @@ namespace ralnelin.Tests
                 Channels[i].PQGroup = "Энергия";
                 Channels[i].PQType = "Приём";
                 Channels[i].PQMSU = "1";
+                Channels[i].AddTariff(new extTariffInfo(0, "Сумма"));
+                // A second tariff puts the tariff into the later channels' names.
+                if (i > 0)
+                    Channels[i].AddTariff(new extTariffInfo(1, "Т1"));
             }
-            Channels[0].AddTariff(new extTariffInfo(0, "Сумма"));
             return Channels;
         }
 

@@ -22,13 +22,20 @@ namespace ralnelin.Tests
         }
 
         [Fact]
-        public void ActivateRefusesAFileOverTheSizeLimit()
+        public void ActivateRefusesAFileOverTheSizeLimitOrThatDoesNotParse()
         {
             string FilePath = Export.UseNewFile();
             File.WriteAllText(FilePath, "<Workbook xmlns=\"" + Export.SS + "\">" + new string(' ', 2000) + "</Workbook>");
             Settings.Default.MaxFileLength = 0.001m;
             Assert.Throws<CustomException>(delegate { Main.Activate(); });
             Assert.False(Main.State());
+
+            // A file cut short is kept as it is.
+            Settings.Default.MaxFileLength = 1;
+            File.WriteAllText(FilePath, "<Workbook xmlns=\"" + Export.SS + "\"><Worksheet");
+            Assert.Equal((int)enErrorsID.ERR_XML_FILE_INCORRECT, Main.Activate());
+            Assert.False(Main.State());
+            Assert.EndsWith("<Worksheet", File.ReadAllText(FilePath));
         }
 
         [Fact]
@@ -61,6 +68,12 @@ namespace ralnelin.Tests
             Export.SaveConfig(Export.Start(enNodeType.Config), Export.NewHeader("1"));
             Main.Save();
             Main.DeActivate();
+            // A spreadsheet program that saves the file puts its column widths before the rows.
+            XmlDocument Written = new XmlDocument();
+            Written.Load(Settings.Default.FilePath);
+            Export.Select(Written, "//ss:Table")[0].PrependChild(Written.CreateElement("Column", Export.SS));
+            File.SetAttributes(Settings.Default.FilePath, FileAttributes.Normal);
+            Written.Save(Settings.Default.FilePath);
 
             Assert.Equal((int)enErrorsID.ERR_OK, Main.Activate());
             Main.NewList(TableType.Config, enNodeType.Config, Export.Key);

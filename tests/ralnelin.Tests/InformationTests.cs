@@ -54,6 +54,9 @@ namespace ralnelin.Tests
             Packed.DataEvent_DatTim = true;
             Manager.AddInformationColumns(Packed);
             Manager.AddInformationColumns(Line("Событие", "Журнал", "не дата", null));
+            // A date of the date form that is no date is reported, not left out.
+            ATLibraryException Error = Assert.Throws<ATLibraryException>(delegate { Manager.AddInformationColumns(Line("Событие", "Журнал", "31.02.2026 10:00:00", "Сбой")); });
+            Assert.Equal((int)enErrorsID.ERR_INTERNAL_LIBRARY_ERROR, Error.GetErrorCode());
             extHeader Header = Export.NewHeader(null);
             Header.CfgName = "Журнал событий";
             Manager.SaveJournalInformation(Export.Key, Header, Manager.ValueColumns, 1, 1);

@@ -224,7 +224,7 @@ namespace ralnelin
             XmlElement root = XMLDoc.DocumentElement;
             // find xmlnode with equal Export Type
             if(ExportType == enExportType.OnDeviceKey) {
-                nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + ExportType + "' ][@ss:DevAddress ='" + Key.dAddress + "'][@ss:NetAddress ='" + Key.dNetAddress + "'][@ss:DeviceID ='" + Key.DeviceID + "']");
+                nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + ExportType + "' ][@ss:DevAddress ='" + Key.dAddress + "'][@ss:NetAddress ='" + Key.dNetAddress + "'][@ss:DeviceID ={0}]", XMLDef.XPathLiteral(Key.DeviceID));
             }
             else if (ExportType == enExportType.OnNodeType) {
                 nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + ExportType + "' ][@ss:NodeType ='" + NodeType + "']");
@@ -326,7 +326,7 @@ namespace ralnelin
             XmlElement root = XMLDoc.DocumentElement;
             // find worksheet
             if(cSetting.GetExportType() == enExportType.OnDeviceKey) {
-                nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + cSetting.GetExportType() + "' ][@ss:DevAddress ='" + Key.dAddress + "'][@ss:NetAddress ='" + Key.dNetAddress + "'][ @ss:DeviceID ='" + Key.DeviceID + "']");
+                nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + cSetting.GetExportType() + "' ][@ss:DevAddress ='" + Key.dAddress + "'][@ss:NetAddress ='" + Key.dNetAddress + "'][ @ss:DeviceID ={0}]", XMLDef.XPathLiteral(Key.DeviceID));
             }
             else if (cSetting.GetExportType() == enExportType.OnNodeType) {
                 nodePath = String.Format("//ss:Workbook//ss:Worksheet//ss:ListInfo//ss:ExportInfo[@ss:ExportType='" + cSetting.GetExportType() + "' ][@ss:NodeType ='" + NodeType + "']");

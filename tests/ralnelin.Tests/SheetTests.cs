@@ -22,7 +22,8 @@ namespace ralnelin.Tests
         }
 
         // Three NewList calls: a configuration and a data sheet of one device, then a
-        // configuration of another; Sessions gives the number of sessions on each sheet.
+        // configuration of another, whose identifier holds apostrophes; Sessions gives the number
+        // of sessions on each sheet.
         [Theory]
         [InlineData(enExportType.Standart, "3")]
         [InlineData(enExportType.AllInOne, "111")]
@@ -35,7 +36,7 @@ namespace ralnelin.Tests
             Main.Activate();
             Main.NewList(TableType.Config, enNodeType.Config, Export.Key);
             Main.NewList(TableType.Data, enNodeType.DataMeas, Export.Key);
-            Main.NewList(TableType.Config, enNodeType.Config, Export.NewKey("DEV-02", 18));
+            Main.NewList(TableType.Config, enNodeType.Config, Export.NewKey("Ввод 'Север'", 18));
             XmlDocument Doc = Export.Saved();
 
             string Counts = "";

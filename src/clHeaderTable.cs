@@ -325,9 +325,6 @@ namespace ralnelin
 			}
 			else
 			{
-				nsmString = string.Format("ss:Row");
-				RowList = Table.SelectNodes(nsmString,nsm);
-				AfterNode = RowList.Item(_offsetY);
 				insertNode = ssrow.GetXMLData(XMLDoc);
 				// The bottom row follows the middle rows, like them.
 				node = Table.InsertAfter(insertNode,node);

@@ -49,7 +49,6 @@ namespace ralnelin
             }
             catch (ATLibraryException ERR)
             {
-                int code = ERR.GetErrorCode();
                 return (ERR.GetErrorCode());
             }
             catch (ATFormatException ERFORMAT)
@@ -109,7 +108,6 @@ namespace ralnelin
             }
             catch (ATLibraryException ERR)
             {
-                int code = ERR.GetErrorCode();
                 return (ERR.GetErrorCode());
             }
             catch (ATFormatException ERFORMAT)
@@ -144,7 +142,6 @@ namespace ralnelin
             }
             catch (ATLibraryException ERR)
             {
-                int code = ERR.GetErrorCode();
                 return (ERR.GetErrorCode());
             }
             catch (ATFormatException ERFORMAT)

@@ -123,14 +123,14 @@ namespace ralnelin
                     {
                         for (int i = 0; i < 3; i++)
                         {
-                            StrValue += Convert.ToInt32((Char)(Value.DataEvent[i])).ToString() + ".";
+                            StrValue += Convert.ToInt32(Value.DataEvent[i]).ToString() + ".";
                         }
                         // Trims the separator left after the last number of the group.
                         StrValue = StrValue.TrimEnd(CharArray);
                         StrValue += " ";
                         for (int i = 3; i < 6; i++)
                         {
-                            StrValue += Convert.ToInt32((Char)(Value.DataEvent[i])).ToString() + ":";
+                            StrValue += Convert.ToInt32(Value.DataEvent[i]).ToString() + ":";
                         }
                         StrValue = StrValue.TrimEnd(CharArray);
                         temp = Convert.ToDateTime(StrValue);

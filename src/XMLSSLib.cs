@@ -176,8 +176,7 @@ namespace ralnelin
 		/// </summary>
 		public void AddCell(extCell Cell)
 		{
-			extCell[] Temp = new extCell[Cells.Length];
-			Temp = Cells;
+			extCell[] Temp = Cells;
 			Cells = new extCell[Temp.Length + 1];
 			Array.Copy(Temp,Cells,Temp.Length);
 			Cells[Cells.Length-1] = Cell;

@@ -26,10 +26,7 @@ namespace ralnelin
         /// </param>
         /// <returns>Возвращает найденный xmlNode(Worksheet) .</returns>
         public XmlNode GetWorksheet(string WorkSheetName) {
-            // The exception is built but never thrown here; a missing sheet yields null rather
-            // than an error.
-            ATLibraryException ErrEx = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
-
+            // A missing sheet yields null rather than an error.
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(XMLDoc.NameTable);
             // The default and "ss" prefixes both map to the spreadsheet namespace, so XPath can
             // match elements written with either form.
@@ -67,7 +64,7 @@ namespace ralnelin
                     System.IO.FileInfo fi = new System.IO.FileInfo(currFilePath);
                     // The size limit from settings is read in millions of bytes; with a limit of
                     // 5, files over 5,000,000 bytes are refused.
-                    if((decimal)fi.Length > cSetting.GetMaxFileLength() * 1000000)
+                    if(fi.Length > cSetting.GetMaxFileLength() * 1000000)
                         throw new ATLibraryException(enErrorsID.ERR_FILE_SIZE_ERROR);
                     // CheckFile always returns true, so this early return is never taken.
                     if(!CheckFile(FilePath)) return;
@@ -106,7 +103,6 @@ namespace ralnelin
 		{
             // Saving requires the file to exist already; the constructor creates it, so a file
             // deleted afterwards makes the save fail.
-            System.IO.FileInfo fi = new System.IO.FileInfo(currFilePath);
             if(System.IO.File.Exists(currFilePath))
                 System.IO.File.SetAttributes(currFilePath, System.IO.FileAttributes.Normal);
             else throw new CustomException(10); // Ошибка! Файл не найден.
@@ -140,7 +136,7 @@ namespace ralnelin
             System.IO.FileInfo fileInfo = new System.IO.FileInfo(currFilePath);
             // This uses the same limit in millions of bytes as the constructor, so a file the
             // constructor accepted fails here only after it has grown.
-            if((decimal)fileInfo.Length > cSetting.GetMaxFileLength() * 1000000)
+            if(fileInfo.Length > cSetting.GetMaxFileLength() * 1000000)
                 return true;
             return false;
             
@@ -184,7 +180,7 @@ namespace ralnelin
 
 		private void CreateStdTemplate()
 		{
-			XmlDeclaration ver = (XmlDeclaration)XMLDoc.CreateXmlDeclaration("1.0", null, null);
+			XmlDeclaration ver = XMLDoc.CreateXmlDeclaration("1.0", null, null);
 			// This processing instruction lets the platform's shell open the file in the
 			// spreadsheet program instead of a plain XML viewer.
 			XmlProcessingInstruction st = XMLDoc.CreateProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
@@ -214,8 +210,6 @@ namespace ralnelin
         /// <param name="Name">Имя Worksheet</param>
         /// <returns>Возвращает имя найденного или добавленного Worksheet</returns>
         public string AddWorksheet(String Name, enExportType ExportType, ST_DEVICE_KEY Key, enNodeType NodeType) {
-            // The exception is built but never thrown in this method.
-            ATLibraryException ErrEx = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             string nodePath;
             XmlNode equalExportTypeNode;
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(XMLDoc.NameTable);
@@ -316,7 +310,6 @@ namespace ralnelin
 		}
 
         public string GenLastWorkSheetName(ST_DEVICE_KEY Key, enNodeType NodeType) {
-            ATLibraryException ErrEx = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             string nodePath;
             XmlNode xmlNode;
 
@@ -362,7 +355,6 @@ namespace ralnelin
             return null;
 		}
         public string GenLastWorkSheetName() {
-            ATLibraryException ErrEx = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             string nodePath;
 
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(XMLDoc.NameTable);
@@ -419,7 +411,6 @@ namespace ralnelin
         /// </summary>
         /// <param name="Style">Проверяемый стиль</param>
         public void CheckExistAndRenameStyle(ssStyle Style) {
-            ATLibraryException ErrEx = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             string nodePath;
             XmlNodeList nodeList;
             XmlNode id, name;

@@ -27,7 +27,6 @@ namespace ralnelin
         /// </summary>
         public bool AddXMLData(XmlDocument XMLDoc)
         {
-            ATLibraryException OnATLibraryException = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             XmlNamespaceManager nsm = new XmlNamespaceManager(XMLDoc.NameTable);
             nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
             nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");

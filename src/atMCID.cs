@@ -32,11 +32,6 @@ namespace ralnelin
 
         public atMCID(XmlDocument XMLDoc,XmlNode atMCID)
         {
-            XmlNamespaceManager nsmgr = new XmlNamespaceManager(XMLDoc.NameTable);
-            nsmgr.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
-            nsmgr.AddNamespace("at", "urn:admintools:storage:exportinspreedsheet");
-
-            String Path = String.Format("//at:MCID");
             atrName = atMCID.Attributes.GetNamedItem("Name", "urn:admintools:storage:exportinspreedsheet");
             atrMeasString = atMCID.Attributes.GetNamedItem("MeasString", "urn:admintools:storage:exportinspreedsheet");
             atrMCID = atMCID.Attributes.GetNamedItem("MCID", "urn:admintools:storage:exportinspreedsheet");

@@ -26,7 +26,6 @@ namespace ralnelin
         /// </summary>
         public static int GetLastSessionName(XmlDocument XMLDoc, String WorkSheetName)
         {
-            ATLibraryException OnATLibraryException = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
 
             XmlNamespaceManager nsm = new XmlNamespaceManager(XMLDoc.NameTable);
             nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
@@ -56,10 +55,10 @@ namespace ralnelin
 
             // The qualified name "ss:N" is tried first, then the bare "N", so both spellings are
             // accepted.
-            XmlAttribute attrN = (XmlAttribute)xnListInfo.Item(xnListInfo.Count - 1).Attributes["ss:N"];
+            XmlAttribute attrN = xnListInfo.Item(xnListInfo.Count - 1).Attributes["ss:N"];
             if (attrN == null)
             {
-                attrN = (XmlAttribute)xnListInfo.Item(xnListInfo.Count - 1).Attributes["N"];
+                attrN = xnListInfo.Item(xnListInfo.Count - 1).Attributes["N"];
             }
 
             if (attrN == null)
@@ -76,7 +75,6 @@ namespace ralnelin
         /// </summary>
         public bool AddXMLData(XmlDocument XMLDoc)
         {
-            ATLibraryException OnATLibraryException = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
             XmlNamespaceManager nsm = new XmlNamespaceManager(XMLDoc.NameTable);
             nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
             nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");

@@ -238,10 +238,7 @@ namespace ralnelin
             int lenght = 0;
             // XPath positions start at 1, so a zero-based column index needs +1.
             x = OffsetX + 1;
-            string nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(this.WorkSheetName));
-            XmlNodeList tableNode = this.XMLDoc.SelectNodes(nodepath, this.nsm);
-
-            nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]//ss:Data", XMLDef.XPathLiteral(this.WorkSheetName));
+            string nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]//ss:Data", XMLDef.XPathLiteral(this.WorkSheetName));
             XmlNodeList cellListNode = this.XMLDoc.SelectNodes(nodepath, this.nsm);
 
             nodepath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table//ss:Row//ss:Cell[" + (x).ToString() + "]", XMLDef.XPathLiteral(this.WorkSheetName));

@@ -39,8 +39,7 @@ namespace ralnelin
         /// </summary>
         public void AddTariff(extTariffInfo newTariff)
         {
-            extTariffInfo[] Tmp = new extTariffInfo[Tariffs.Length];
-            Tmp = Tariffs;
+            extTariffInfo[] Tmp = Tariffs;
             Tariffs = new extTariffInfo[Tmp.Length + 1];
             Array.Copy(Tmp, Tariffs, Tmp.Length);
 

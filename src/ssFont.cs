@@ -50,7 +50,7 @@ namespace ralnelin
             // Size is a byte, so only whole sizes from 0 to 255 can be written.
             xaColor.Value = Size.ToString();
 
-            return (XmlNode)xeFont;
+            return xeFont;
         }
 
         //Color

@@ -79,7 +79,7 @@ namespace ralnelin
             xaPosition = xeInterior.SetAttributeNode("PatternColor", "urn:schemas-microsoft-com:office:spreadsheet");
             xaPosition.Value = _PatternColor;
 
-            return (XmlNode)xeInterior;
+            return xeInterior;
         }
     }
 }

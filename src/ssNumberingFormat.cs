@@ -38,7 +38,7 @@ namespace ralnelin
             // stay aligned with that table.
             xaFormat.Value = XMLDef.vssFormat[(int)Format];
 
-            return (XmlNode)xeNumberFormat;
+            return xeNumberFormat;
         }
     }
 }

@@ -26,8 +26,6 @@ namespace ralnelin
 
         public void AddRows(XmlDocument XMLDoc, ssRow newRow, string WorkSheet)
         {
-            ATLibraryException ATLex = new ATLibraryException(enErrorsID.ERR_XML_FILE_INCORRECT);
-
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(XMLDoc.NameTable);
             // The default prefix and "ss" are both mapped to the spreadsheet namespace, because
             // XPath needs an explicit prefix to match namespaced elements.
@@ -53,7 +51,6 @@ namespace ralnelin
 
             if (Wrksh != null)
             {
-                Path = string.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]//ss:Table", XMLDef.XPathLiteral(WorkSheet));
                 XmlNodeList parentNode = Wrksh.ChildNodes;
                 // The row is appended to every Table child of the sheet, whether its name is
                 // prefixed or not. With two Table elements, the row would appear twice.

@@ -83,7 +83,7 @@ namespace ralnelin
             }
             catch (Exception)
             {
-                throw new CustomException(10);
+                throw new CustomException((int)enErrorsID.ERR_FILE_ACSESS_ERROR);
             }
         } 
 
@@ -251,7 +251,7 @@ namespace ralnelin
         public bool CreateTableHeader(ST_DEVICE_KEY Key, extHeader Header)
         {
             // The data header always starts at column 0, row 0 of the data worksheet.
-            HeaderTable = new clHeaderTable(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), 0, 0);
+            HeaderTable = new clHeaderTable(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), Profile.HeaderTableX, Profile.HeaderTableY);
             // A factory number already taken from an earlier header overrides the one in the new
             // header.
             if (currHeader != null)
@@ -291,7 +291,7 @@ namespace ralnelin
             if (ShowMCInfoTable)
             {
                 if (MCInfoTable == null)
-                    MCInfoTable = new clMCInfoTable(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), 0, 6);
+                    MCInfoTable = new clMCInfoTable(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), Profile.MCInfoTableX, Profile.MCInfoTableY);
 
                 // The number of rows returned here is kept so that SaveData can resize the table
                 // it recreates.
@@ -332,23 +332,23 @@ namespace ralnelin
                     // Adds one row per accumulated channel plus one header row of the MC info
                     // table.
                     Step += currMCInfo.Length + 1;
-                    MCInfoTable = new clMCInfoTable(XMLManager.GetXmlDocument(), XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), 0, 6);
+                    MCInfoTable = new clMCInfoTable(XMLManager.GetXmlDocument(), XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), Profile.MCInfoTableX, Profile.MCInfoTableY);
                     MCInfoTable.ResizeMCTable(LastMCCount);
                 }
                 if (ShowLegendTable)
-                    Step += 2;
+                    Step += Profile.LegendTableSizeY;
                 if ((currShowStyle == enMCIDShowStyle.DateTimeInCollumns) && ShowMCInfoTable)
                 {
                     Step += 1;
                 }
 
-                if (currShowStyle == 0)
-                    DataManager = new clDataManager(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), 0, Step + 1, PeriodType, PeriodCount, 4);
+                if (currShowStyle == enMCIDShowStyle.DateTimeInRows)
+                    DataManager = new clDataManager(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), Profile.DataTableX, Step + 1, PeriodType, PeriodCount, 4);
                 else
                 {
                     // Every style other than 0 starts one row higher.
                     Step-=1;
-                    DataManager = new clDataManager(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), 0, Step + 1, PeriodType, PeriodCount, 4);
+                    DataManager = new clDataManager(XMLManager.GetXmlDocument(), ssStyles, XMLManager.GenLastWorkSheetName(Key, enNodeType.DataMeas), Profile.DataTableX, Step + 1, PeriodType, PeriodCount, 4);
                 }
                 // The legend is added as soon as the manager exists, before any channel, so that
                 // it sits above the data.
@@ -408,13 +408,13 @@ namespace ralnelin
                                     // shorter name is replaced by the placeholder, which sets the
                                     // minimum column width.
                                     if (Header.__ValueType == (int)VT.VT_INSTANT)
-                                        if (newMC[i].Name.Length < "XXXXXXXXXXXXXXXXXX".Length)
-                                            newMC[i].MeasString = "XXXXXXXXXXXXXXXXXX";
+                                        if (newMC[i].Name.Length < Profile.DataColumWidthExtend.Length)
+                                            newMC[i].MeasString = Profile.DataColumWidthExtend;
                                         else
                                             newMC[i].MeasString = newMC[i].Name;
                                     else
-                                        if (newMC[i].Name.Length < "XXXXXXXXXXXXXXX".Length)
-                                        newMC[i].MeasString = "XXXXXXXXXXXXXXX";
+                                        if (newMC[i].Name.Length < Profile.DataColumWidth.Length)
+                                        newMC[i].MeasString = Profile.DataColumWidth;
                                     else
                                         newMC[i].MeasString = newMC[i].Name;
                                     // Setting j to the length of currMCInfo, together with the
@@ -635,7 +635,7 @@ namespace ralnelin
             Color BaseColor = Color.Black;
             
             // массив стилей 
-            ssStyles = new ssStyle[67];
+            ssStyles = new ssStyle[(int)SL.Styles_N];
 
             //0
             ssStyles[0] = new ssStyle("Default", "Normal");

@@ -85,7 +85,7 @@ namespace ralnelin
                     CreateNewDocument();
                 }
                 catch(Exception) {
-                    throw new CustomException(10);
+                    throw new CustomException((int)enErrorsID.ERR_FILE_ACSESS_ERROR);
                 }                
             }
             else {
@@ -105,7 +105,7 @@ namespace ralnelin
             // deleted afterwards makes the save fail.
             if(System.IO.File.Exists(currFilePath))
                 System.IO.File.SetAttributes(currFilePath, System.IO.FileAttributes.Normal);
-            else throw new CustomException(10); // Ошибка! Файл не найден.
+            else throw new CustomException((int)enErrorsID.ERR_FILE_ACSESS_ERROR); // Ошибка! Файл не найден.
             try {
                 // The stream is opened only to prove that the file can be written and is closed
                 // before XmlDocument.Save writes the file itself.
@@ -120,7 +120,7 @@ namespace ralnelin
                 System.IO.File.SetAttributes(currFilePath, System.IO.FileAttributes.ReadOnly); 
             }
             catch(Exception) {
-                throw new CustomException(10);
+                throw new CustomException((int)enErrorsID.ERR_FILE_ACSESS_ERROR);
             }
         }
 
@@ -295,7 +295,7 @@ namespace ralnelin
             // The new number is the sheet count plus one; with 3 sheets the name ends in " 4".
             int newIndex = nodeList.Count + 1;
 
-            string sheetName = cConst.GetCaptionText(27) + " " + newIndex.ToString();
+            string sheetName = cConst.GetCaptionText(enCaptions.Information) + " " + newIndex.ToString();
             
             // check for existing
             nodePath = String.Format("//ss:Workbook//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(sheetName));
@@ -367,7 +367,7 @@ namespace ralnelin
             int wscount = nodeList.Count;
             // This assumes sheets are numbered 1..count; with 3 sheets it returns the caption
             // followed by " 3", whatever the real name of the last sheet is.
-            return cConst.GetCaptionText(27) + " " + wscount.ToString();
+            return cConst.GetCaptionText(enCaptions.Information) + " " + wscount.ToString();
         }
         /// <summary>
         /// Добавляет в документ таблицу Worksheet с заданным именем и заполненную данными из Row

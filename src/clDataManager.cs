@@ -64,7 +64,7 @@ namespace ralnelin
                 // 12 display units convert to 30 tenths of a millimetre, so the divisor is 3 after
                 // integer division. A configured width of 30 gives 30 / 3 - 1 = 9.
                 UserColumnWidth = (int)cSetting.GetDataColumnWidth() /
-                    (PrinterUnitConvert.Convert(12, PrinterUnit.Display, PrinterUnit.TenthsOfAMillimeter) / 10) - 1;
+                    (PrinterUnitConvert.Convert(Profile.CollumnRealWidth, PrinterUnit.Display, PrinterUnit.TenthsOfAMillimeter) / 10) - 1;
             }
             else
             {
@@ -82,7 +82,7 @@ namespace ralnelin
             this.XMLDoc = XMLDoc;
             // The style indexes used below are fixed positions in this array, so the count is
             // checked once before any of them is read.
-            if (Styles.Length != 67)
+            if (Styles.Length != (int)SL.Styles_N)
             {
                 throw new ATLibraryException(enErrorsID.ERR_INTERNAL_LIBRARY_ERROR);
             }
@@ -130,7 +130,7 @@ namespace ralnelin
             // Style 0 puts periods down the rows, with every measurement point adding a value
             // column and a status column to one header row. Any other style gives each measurement
             // point its own row.
-            if ((int)newMCIDShowStyle == 0)
+            if (newMCIDShowStyle == enMCIDShowStyle.DateTimeInRows)
             {
                 if (FirstMC == true)
                 {
@@ -161,7 +161,7 @@ namespace ralnelin
                     ssCell ssCell1 = new ssCell(GetDateTime(dateheader, Header),enDataType.TableStart);
 
                     ssCell1.Data = ssDT1;
-                    ssCell1.StyleID = Styles[30].ID;
+                    ssCell1.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
                     currentRow.AddCell(ssCell1);
 
                     Table.AppendChild(currentRow.GetXMLData(XMLDoc));
@@ -204,7 +204,7 @@ namespace ralnelin
                         ssCell1 = new ssCell(UserColumnWidth, enDataType.DMValue);
                     }
                     ssCell1.Data = ssData1;
-                    ssCell1.StyleID = Styles[30].ID;
+                    ssCell1.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
                     // Each measurement point adds two header cells: the value column with its
                     // name, then a status column of width 6.
                     this.StartRow.AppendChild(ssCell1.GetXMLData(XMLDoc));
@@ -214,7 +214,7 @@ namespace ralnelin
                     ssCell1 = new ssCell(6,enDataType.DMStatus);
 
                     ssCell1.Data = ssData1;
-                    ssCell1.StyleID = Styles[30].ID;
+                    ssCell1.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
                     this.StartRow.AppendChild(ssCell1.GetXMLData(XMLDoc));
                     // Every exported point is registered in the settings node, which is rewritten
                     // at the end of this method.
@@ -240,7 +240,7 @@ namespace ralnelin
                     ssRow startRow = new ssRow(enTableType.DataMeasTable,Session);
                     ssCell currCell = new ssCell();
 
-                    currCell.StyleID = Styles[30].ID;
+                    currCell.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
                     startRow.AddCell(currCell);
 
                     // StartRow keeps the appended start row; AddDataToMC adds the date and status
@@ -265,7 +265,7 @@ namespace ralnelin
                 ssData ssData = new ssData(ssType.String);
                 ssData.Value = MC[0].Name;
                 ssCell.Data = ssData;
-                ssCell.StyleID = Styles[44].ID;
+                ssCell.StyleID = Styles[(int)SL.DataTable_MC_Name].ID;
                 MeasRow.AddCell(ssCell);
 
                 // currentRow is left on the new row so AddDataToMC appends this point's values to
@@ -316,50 +316,50 @@ namespace ralnelin
             ssCell LegendCell = new ssCell();
             Table.AppendChild(LegendRow.GetXMLData(XMLDoc));
             LegendRow = new ssRow(enTableType.DataLegendTable, curSession);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[30].ID;
+            LegendCell = new ssCell(Profile.LegengHeaderMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
             ssData ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(15);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[22].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_0].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(16);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[23].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_1].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(17);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[24].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_2].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(18);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[25].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_3].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(19);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[26].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_4].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(20);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[27].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_5].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(21);
             LegendCell.Data = ssData1;
             LegendRow.AddCell(LegendCell);
-            LegendCell = new ssCell(7);
-            LegendCell.StyleID = Styles[28].ID;
+            LegendCell = new ssCell(Profile.LegengMergeAcross);
+            LegendCell.StyleID = Styles[(int)SL.TableLegend_State_6].ID;
             ssData1 = new ssData(ssType.String);
             ssData1.Value = cConst.GetCaptionText(22);
             LegendCell.Data = ssData1;
@@ -380,7 +380,7 @@ namespace ralnelin
             ssRow ssRow;
             // In the style-0 layout the first point creates one row per period. Later points reuse
             // those rows in order, so they must be passed the same periods in the same order.
-            if ((int)ShowStyle == 0)
+            if (ShowStyle == enMCIDShowStyle.DateTimeInRows)
             {
                 if (FirstMC == true)
                 {
@@ -392,7 +392,7 @@ namespace ralnelin
                     ssData = new ssData(ssType.String);
                     ssData.Value = GetDateTime(Data[0].DT,Header);
                     ssCell.Data = ssData;
-                    ssCell.StyleID = Styles[31].ID;
+                    ssCell.StyleID = Styles[(int)SL.DataTable_DataTime_Value].ID;
                     ssRow.AddCell(ssCell);
                     currentRow = ssRow.GetXMLData(XMLDoc);
                     Table.AppendChild(currentRow);
@@ -421,7 +421,7 @@ namespace ralnelin
                     {
                         ssData.Value = "   ";
                     }
-                    else if ((Data[i].State & 1) == 1)
+                    else if ((Data[i].State & (int)AT_STATUSES.DATA_WAS_OVERFLOW) != 0)
                     {
                         // A state with bit 0 set shows dashes instead of the value.
                         ssData.Value = "--------";
@@ -433,7 +433,7 @@ namespace ralnelin
                         ssData.Value = Data[i].Value.ToString(this.DataFormat);
                     }
                     ssCell.Data = ssData;
-                    ssCell.StyleID = Styles[42].ID;
+                    ssCell.StyleID = Styles[(int)SL.DataTable_Value].ID;
                     currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));
                     //Add Status
                     if (Data[i].State == 100000
@@ -443,7 +443,7 @@ namespace ralnelin
                         ssData.Value = "";
                         ssCell = new ssCell(6, enDataType.DMStatus);
 
-                        ssCell.StyleID = Styles[43].ID;
+                        ssCell.StyleID = Styles[(int)SL.DataTable_State_Empty].ID;
                         currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));
                     }
                     else
@@ -464,49 +464,49 @@ namespace ralnelin
                             switch (Data[i].State & mask)
                             {
                                 case (int)AT_STATUSES.DATA_WAS_OVERFLOW:
-                                    ssCell.StyleID = Styles[34].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_0].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
                                     }
                                     break;
                                 case (int)AT_STATUSES.DATA_WAS_RESTORED:
-                                    ssCell.StyleID = Styles[36].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_1].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
                                     }
                                     break;
                                 case (int)AT_STATUSES.DATA_WAS_CHANGED_BY_OPERATOR:
-                                    ssCell.StyleID = Styles[37].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_2].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
                                     }
                                     break;
                                 case (int)AT_STATUSES.DATA_VALUE_CAN_BE_NOT_ACCURATE:
-                                    ssCell.StyleID = Styles[38].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_3].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
                                     }
                                     break;
                                 case (int)AT_STATUSES.DATA_PARAPMETERS_WAS_CHANGED:
-                                    ssCell.StyleID = Styles[39].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_4].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
                                     }
                                     break;
                                 case (int)AT_STATUSES.DATA_VALUE_OUT_OF_LIMIT:
-                                    ssCell.StyleID = Styles[40].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_5].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
                                     }
                                     break;
                                 case (int)AT_STATUSES.DATA_WAS_DAMAGED:
-                                    ssCell.StyleID = Styles[41].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_6].ID;
                                     if (ShowAddSign == true)
                                     {
                                         ssData.Value = "+";
@@ -517,17 +517,17 @@ namespace ralnelin
                                     // using their own styles and the bits between sharing one.
                                     if (bit == 6)
                                     {
-                                        ssCell.StyleID = Styles[33].ID;
+                                        ssCell.StyleID = Styles[(int)SL.DataTable_State_White_5].ID;
                                     }
                                     else
                                     {
                                         if (bit == 0)
                                         {
-                                            ssCell.StyleID = Styles[35].ID;
+                                            ssCell.StyleID = Styles[(int)SL.DataTable_State_White_0].ID;
                                         }
                                         else
                                         {
-                                            ssCell.StyleID = Styles[32].ID;
+                                            ssCell.StyleID = Styles[(int)SL.DataTable_State_White].ID;
                                         }
                                     }
                                     break;
@@ -557,11 +557,11 @@ namespace ralnelin
                         {
                             // X strings only set the automatic width: 18 characters for the full
                             // type, 15 otherwise.
-                            ssCell = new ssCell("XXXXXXXXXXXXXXXXXX", enDataType.DMDate);
+                            ssCell = new ssCell(Profile.DataColumWidthExtend, enDataType.DMDate);
                         }
                         else
                         {
-                            ssCell = new ssCell("XXXXXXXXXXXXXXX", enDataType.DMDate);
+                            ssCell = new ssCell(Profile.DataColumWidth, enDataType.DMDate);
                         }
                     }
                     else
@@ -572,7 +572,7 @@ namespace ralnelin
             
                     ssData.Value = GetDateTime(Data[0].DT,Header);
                     ssCell.Data = ssData;
-                    ssCell.StyleID = Styles[30].ID;
+                    ssCell.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
                     node.AppendChild(ssCell.GetXMLData(XMLDoc));  
 
                     ssCell = new ssCell(6, enDataType.DMStatus);
@@ -580,7 +580,7 @@ namespace ralnelin
                     ssData = new ssData(ssType.String);
                     ssData.Value = cConst.GetCaptionText(14);
                     ssCell.Data = ssData;
-                    ssCell.StyleID = Styles[30].ID;
+                    ssCell.StyleID = Styles[(int)SL.DataTable_DataTime_HEADER].ID;
                     node.AppendChild(ssCell.GetXMLData(XMLDoc)); 
                 }
                 curRow++;
@@ -588,11 +588,11 @@ namespace ralnelin
                 {
                     if (Header.__ValueType ==(int) enSpeedType.d_FULL)
                     {
-                        ssCell = new ssCell("XXXXXXXXXXXXXXXXXX", enDataType.DMValue);
+                        ssCell = new ssCell(Profile.DataColumWidthExtend, enDataType.DMValue);
                     }
                     else
                     {
-                        ssCell = new ssCell("XXXXXXXXXXXXXXX", enDataType.DMValue);
+                        ssCell = new ssCell(Profile.DataColumWidth, enDataType.DMValue);
                     }
                 }
                 else
@@ -606,7 +606,7 @@ namespace ralnelin
                 {
                     ssData.Value = "   ";
                 }
-                else if ((Data[0].State & 1) == 1)
+                else if ((Data[0].State & (int)AT_STATUSES.DATA_WAS_OVERFLOW) != 0)
                 {
                     ssData.Value = "--------";
                 }
@@ -615,7 +615,7 @@ namespace ralnelin
                 ssData.Value = Data[0].Value.ToString(this.DataFormat);
                 }
                 ssCell.Data = ssData;
-                ssCell.StyleID = Styles[42].ID;
+                ssCell.StyleID = Styles[(int)SL.DataTable_Value].ID;
                 // currentRow is the point's row set by AddMC, so values for one point go across a
                 // single row.
                 currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));
@@ -627,7 +627,7 @@ namespace ralnelin
                     ssData.Value = "";
                     ssCell = new ssCell(6, enDataType.DMStatus);
 
-                    ssCell.StyleID = Styles[43].ID;
+                    ssCell.StyleID = Styles[(int)SL.DataTable_State_Empty].ID;
                     currentRow.AppendChild(ssCell.GetXMLData(XMLDoc));
                 }
                 else
@@ -648,49 +648,49 @@ namespace ralnelin
                         switch (Data[0].State & mask)
                         {
                             case (int)AT_STATUSES.DATA_WAS_OVERFLOW:
-                                ssCell.StyleID = Styles[34].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_0].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
                                 }
                                 break;
                             case (int)AT_STATUSES.DATA_WAS_RESTORED:
-                                ssCell.StyleID = Styles[36].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_1].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
                                 }
                                 break;
                             case (int)AT_STATUSES.DATA_WAS_CHANGED_BY_OPERATOR:
-                                ssCell.StyleID = Styles[37].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_2].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
                                 }
                                 break;
                             case (int)AT_STATUSES.DATA_VALUE_CAN_BE_NOT_ACCURATE:
-                                ssCell.StyleID = Styles[38].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_3].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
                                 }
                                 break;
                             case (int)AT_STATUSES.DATA_PARAPMETERS_WAS_CHANGED:
-                                ssCell.StyleID = Styles[39].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_4].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
                                 }
                                 break;
                             case (int)AT_STATUSES.DATA_VALUE_OUT_OF_LIMIT:
-                                ssCell.StyleID = Styles[40].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_5].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
                                 }
                                 break;
                             case (int)AT_STATUSES.DATA_WAS_DAMAGED:
-                                ssCell.StyleID = Styles[41].ID;
+                                ssCell.StyleID = Styles[(int)SL.DataTable_State_6].ID;
                                 if (ShowAddSign == true)
                                 {
                                     ssData.Value = "+";
@@ -700,17 +700,17 @@ namespace ralnelin
 
                                 if (bit == 6)
                                 {
-                                    ssCell.StyleID = Styles[33].ID;
+                                    ssCell.StyleID = Styles[(int)SL.DataTable_State_White_5].ID;
                                 }
                                 else
                                 {
                                     if (bit == 0)
                                     {
-                                        ssCell.StyleID = Styles[35].ID;
+                                        ssCell.StyleID = Styles[(int)SL.DataTable_State_White_0].ID;
                                     }
                                     else
                                     {
-                                        ssCell.StyleID = Styles[32].ID;
+                                        ssCell.StyleID = Styles[(int)SL.DataTable_State_White].ID;
                                     }
                                 }
                                 break;
@@ -795,13 +795,13 @@ namespace ralnelin
                     bool flag = false;
                     switch (Header.__PeriodType)
                     {
-                        case 1:
+                        case (int)enPeriodType.mm:
                             if (Header.__PeriodCount < 1440)
                             {
                                 flag = true;
                             }
                             break;
-                        case 2:
+                        case (int)enPeriodType.hh:
                             if (Header.__PeriodCount < 24)
                             {
                                 flag = true;
@@ -810,11 +810,11 @@ namespace ralnelin
                     }
                     if (flag)
                     {
-                        if (Header.__PeriodType == 1)
+                        if (Header.__PeriodType == (int)enPeriodType.mm)
                         {
                             dt2 = dt1.AddMinutes(-Header.__PeriodCount);
                         }
-                        if (Header.__PeriodType == 2)
+                        if (Header.__PeriodType == (int)enPeriodType.hh)
                         {
                             dt2 = dt1.AddHours(-Header.__PeriodCount);
                         }
@@ -837,7 +837,7 @@ namespace ralnelin
             if (Header.__ValueType == (int)enSpeedType.d_HEAT || Header.__ValueType == (int)enSpeedType.d_COLD ||
                 Header.__ValueType == (int)enSpeedType.d_WATER || Header.__ValueType == (int)enSpeedType.d_INFO)
             {
-                if (Header.__PeriodType == 2 || Header.__PeriodType == 1 || Header.__PeriodType == 0)
+                if (Header.__PeriodType == (int)enPeriodType.hh || Header.__PeriodType == (int)enPeriodType.mm || Header.__PeriodType == (int)enPeriodType.ss)
                 {
                     // Combined with the outer test, only heat and cold values reach this block.
                     if (Header.__ValueType == (int)enSpeedType.d_POUINT ||
@@ -847,15 +847,15 @@ namespace ralnelin
                     {
 
                         dt2 = dt1;
-                        if (Header.__PeriodType == 0)
+                        if (Header.__PeriodType == (int)enPeriodType.ss)
                         {
                             dt2 = dt1.AddSeconds(-Header.__PeriodCount);
                         }
-                        if (Header.__PeriodType == 1)
+                        if (Header.__PeriodType == (int)enPeriodType.mm)
                         {
                             dt2 = dt1.AddMinutes(-Header.__PeriodCount);
                         }
-                        if (Header.__PeriodType == 2)
+                        if (Header.__PeriodType == (int)enPeriodType.hh)
                         {
                             dt2 = dt1.AddHours(-Header.__PeriodCount);
                         }
@@ -866,7 +866,7 @@ namespace ralnelin
                         {
                             if (dt1.Hour == 0 && dt1.Minute == 0 && dt1.Second == 0)
                             {
-                                if (Header.__PeriodType == 0)
+                                if (Header.__PeriodType == (int)enPeriodType.ss)
                                 {
                                     date = dt2.ToString("dd.MM.yyyy HH:mm:ss") + " - 24:00:00";
                                 }
@@ -877,7 +877,7 @@ namespace ralnelin
                             }
                             else
                             {
-                                if (Header.__PeriodType == 0)
+                                if (Header.__PeriodType == (int)enPeriodType.ss)
                                 {
                                     date = dt2.ToString("dd.MM.yyyy HH:mm:ss") + " - " +
                                         dt1.ToString("dd.MM.yyyy HH:mm:ss");
@@ -893,7 +893,7 @@ namespace ralnelin
                         {
                             // Second periods (type 0) keep seconds in both ends; minute and hour
                             // periods drop them.
-                            if (Header.__PeriodType == 0)
+                            if (Header.__PeriodType == (int)enPeriodType.ss)
                             {
                                 date = dt2.ToString("dd.MM.yyyy HH:mm:ss") + " - " +
                                     dt1.ToString("HH:mm:ss");

@@ -78,7 +78,7 @@ namespace ralnelin
             // not written out.
             XmlNode attr =
                 XMLDoc.CreateNode(XmlNodeType.Attribute, "ss", "DefaultColumnWidth", "urn:schemas-microsoft-com:office:spreadsheet");
-            attr.Value = ((ulong)10).ToString();
+            attr.Value = Profile.CollumnWidth.ToString();
 
 
             Table.Attributes.SetNamedItem(attr);

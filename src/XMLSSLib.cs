@@ -80,13 +80,13 @@ namespace ralnelin
 		}
 		public XmlNode GetXMLData(XmlDocument XMLDoc)
 		{
-			XmlNode myWorksheetNode = XMLDoc.CreateNode(XmlNodeType.Element,"ss","Alignment","urn:schemas-microsoft-com:office:spreadsheet");
+			XmlNode AlignmentNode = XMLDoc.CreateNode(XmlNodeType.Element,"ss","Alignment","urn:schemas-microsoft-com:office:spreadsheet");
 			XmlAttribute TypeAttr;
 			if(_Horizontal != ssHorizontal._IsEmty)
 			{
 				TypeAttr = XMLDoc.CreateAttribute("ss","Horizontal","urn:schemas-microsoft-com:office:spreadsheet");
 				TypeAttr.Value = _Horizontal.ToString();
-				myWorksheetNode.Attributes.Append(TypeAttr);
+				AlignmentNode.Attributes.Append(TypeAttr);
 			}
 			if(_Vertical != ssVertical._IsEmty)
 			{
@@ -95,7 +95,7 @@ namespace ralnelin
 				// Horizontal uses the enum name as written, so the table order must follow
 				// ssVertical.
 				TypeAttr.Value = XMLDef.vssAlignment[(int)_Vertical];
-				myWorksheetNode.Attributes.Append(TypeAttr);
+				AlignmentNode.Attributes.Append(TypeAttr);
 			}
 			// WrapText is always written, as "1" or "0", while Horizontal and Vertical are left
 			// out when empty.
@@ -103,14 +103,14 @@ namespace ralnelin
 			if(_WrapText == ssWrapText._true)
 			{
 				TypeAttr.Value = "1";
-				myWorksheetNode.Attributes.Append(TypeAttr);
+				AlignmentNode.Attributes.Append(TypeAttr);
 			}
 			else
 			{
 				TypeAttr.Value = "0";
-				myWorksheetNode.Attributes.Append(TypeAttr);
+				AlignmentNode.Attributes.Append(TypeAttr);
 			}
-			return myWorksheetNode;
+			return AlignmentNode;
 		}
 	}
 	public class ssData
@@ -135,15 +135,15 @@ namespace ralnelin
 		}
 		public XmlNode GetXMLData(XmlDocument XMLDoc)
 		{
-			XmlElement myWorksheetNode = XMLDoc.CreateElement("ss", "Data", "urn:schemas-microsoft-com:office:spreadsheet");
+			XmlElement DataNode = XMLDoc.CreateElement("ss", "Data", "urn:schemas-microsoft-com:office:spreadsheet");
 			// An empty value yields null, so callers must skip adding a Data node for this cell.
 			if(_Value.Length == 0) return null;
-			myWorksheetNode.InnerText = _Value;
-			XmlAttribute TypeAttr = myWorksheetNode.SetAttributeNode("Type", "urn:schemas-microsoft-com:office:spreadsheet");
+			DataNode.InnerText = _Value;
+			XmlAttribute TypeAttr = DataNode.SetAttributeNode("Type", "urn:schemas-microsoft-com:office:spreadsheet");
 			// The type text is looked up by enum value, so XMLDef.vssType must stay in ssType
 			// order.
 			TypeAttr.Value = XMLDef.vssType[(int)_Type];
-			return myWorksheetNode;
+			return DataNode;
 		}
 	}
 	public class extRow

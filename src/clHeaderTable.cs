@@ -23,7 +23,7 @@ namespace ralnelin
 			// sheet.
 			int RNumber = atSessionList.GetLastSessionName(XMLDoc,WorkSheetName);
 			ssRow ssrow = new ssRow(RNumber);
-			ssCell ssceel = new ssCell();
+			ssCell sscell = new ssCell();
 			this.XMLDoc = XMLDoc;
 			this._offsetX = offsetX;
 			this._offsetY = offsetY;
@@ -32,7 +32,7 @@ namespace ralnelin
 			nsm = new XmlNamespaceManager(XMLDoc.NameTable);
 			nsm.AddNamespace("", "urn:schemas-microsoft-com:office:spreadsheet");
 			nsm.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
-			ssData ssdataa = null;
+			ssData ssdata = null;
 
 			string nsmString = string.Format("//ss:Worksheet[@ss:Name={0}]", XMLDef.XPathLiteral(WorkSheetName));
 			Worksheet = XMLDoc.SelectSingleNode(nsmString, nsm);
@@ -67,13 +67,13 @@ namespace ralnelin
 					// divider length wide, so a length of 30 gives 10.
 					if (cSetting.GetIsUsePunktirLine() && i == DeviderLinesCount / 2)
 					{
-						ssceel = new ssCell(Convert.ToInt32(cSetting.GetDeviderLength() / 3));
-						ssceel.StyleID = SL.DeliverExports.ToString();
-						ssrow.AddCell(ssceel);
+						sscell = new ssCell(Convert.ToInt32(cSetting.GetDeviderLength() / 3));
+						sscell.StyleID = SL.DeliverExports.ToString();
+						ssrow.AddCell(sscell);
 					}
 
-					ssceel = new ssCell();
-					ssrow.AddCell(ssceel);
+					sscell = new ssCell();
+					ssrow.AddCell(sscell);
 					Table.AppendChild(ssrow.GetXMLData(XMLDoc));
 				}
 			}
@@ -105,41 +105,41 @@ namespace ralnelin
 			//заглушка
 			for ( int k= 0; k<this._offsetX; k++)
 			{
-				ssceel = new ssCell();
-				ssrow.AddCell(ssceel);
+				sscell = new ssCell();
+				ssrow.AddCell(sscell);
 			}
 
 			// Every caption and value cell is tagged with an enDataType. Update finds value cells
 			// by this tag, so the tags must stay unique within a block of one session.
-			ssceel = new ssCell(enDataType.DHeader_DeviceVersionName);
-			ssdataa = new ssData(ssType.String);
-			ssdataa.Value = cConst.GetCaptionText(1);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_TopLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DeviceVersionName);
+			ssdata = new ssData(ssType.String);
+			ssdata.Value = cConst.GetCaptionText(1);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_TopLeft.ToString();
+			ssrow.AddCell(sscell);
 
 			// Value cells are created without a Data child. Update adds one the first time a value
 			// is written.
-			ssceel = new ssCell(enDataType.DHeader_DeviceVersionNameVal);
-			ssdataa = new ssData(ssType.String);
-			ssceel.StyleID = SL.HeaderTable_TopRigth.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DeviceVersionNameVal);
+			ssdata = new ssData(ssType.String);
+			sscell.StyleID = SL.HeaderTable_TopRigth.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell();
-			ssceel.StyleID = SL.HeaderTable_Space.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell();
+			sscell.StyleID = SL.HeaderTable_Space.ToString();
+			ssrow.AddCell(sscell);
 			
-			ssdataa = new ssData(ssType.String);
+			ssdata = new ssData(ssType.String);
 
-			ssceel = new ssCell(enDataType.DHeader_DateTime);
-			ssdataa.Value = cConst.GetCaptionText(61);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_TopLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DateTime);
+			ssdata.Value = cConst.GetCaptionText(61);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_TopLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_DateTimeVal);
-			ssceel.StyleID = SL.HeaderTable_TopRigth.ToString();
-			ssrow.AddCell(ssceel);			
+			sscell = new ssCell(enDataType.DHeader_DateTimeVal);
+			sscell.StyleID = SL.HeaderTable_TopRigth.ToString();
+			ssrow.AddCell(sscell);			
 			// With _offsetY equal to 0 the block goes at the end of the table. Otherwise it goes
 			// in front of the row at index _offsetY, which the padding above made sure exists.
 			if ( _offsetY == 0 )
@@ -162,39 +162,39 @@ namespace ralnelin
 
 			for ( int k= 0; k<this._offsetX; k++)
 			{
-				ssceel = new ssCell();
-				ssrow.AddCell(ssceel);
+				sscell = new ssCell();
+				ssrow.AddCell(sscell);
 			}
 
 			// The second row holds the object address and the data type. Update fills them from
 			// NetAddress and DataTypeName.
-			ssceel = new ssCell(enDataType.DHeader_ObjectAddress);
-			ssdataa = new ssData(ssType.String);
-			ssdataa.Value = cConst.GetCaptionText(3);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_MiddleLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_ObjectAddress);
+			ssdata = new ssData(ssType.String);
+			ssdata.Value = cConst.GetCaptionText(3);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_MiddleLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_ObjectAddressVal);
-			ssdataa = new ssData(ssType.String);
-			ssceel.StyleID = SL.HeaderTable_MiddleRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_ObjectAddressVal);
+			ssdata = new ssData(ssType.String);
+			sscell.StyleID = SL.HeaderTable_MiddleRight.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell();
-			ssceel.StyleID = SL.HeaderTable_Space.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell();
+			sscell.StyleID = SL.HeaderTable_Space.ToString();
+			ssrow.AddCell(sscell);
 			
-			ssdataa = new ssData(ssType.String);
+			ssdata = new ssData(ssType.String);
 
-			ssceel = new ssCell(enDataType.DHeader_DataType);
-			ssdataa.Value = cConst.GetCaptionText(7);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_MiddleLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DataType);
+			ssdata.Value = cConst.GetCaptionText(7);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_MiddleLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_DataTypeVal);
-			ssceel.StyleID = SL.HeaderTable_MiddleRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DataTypeVal);
+			sscell.StyleID = SL.HeaderTable_MiddleRight.ToString();
+			ssrow.AddCell(sscell);
 
 			insertNode = ssrow.GetXMLData(XMLDoc);
 			node = Table.InsertAfter(insertNode,node);
@@ -205,37 +205,37 @@ namespace ralnelin
 
 			for ( int k= 0; k<this._offsetX; k++)
 			{
-				ssceel = new ssCell();
-				ssrow.AddCell(ssceel);
+				sscell = new ssCell();
+				ssrow.AddCell(sscell);
 			}
-			ssdataa = new ssData(ssType.String);
+			ssdata = new ssData(ssType.String);
 
 			// The third row holds the device address and the value type.
-			ssceel = new ssCell(enDataType.DHeader_DeviceAddress);
-			ssdataa.Value = cConst.GetCaptionText(2);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_MiddleLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DeviceAddress);
+			ssdata.Value = cConst.GetCaptionText(2);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_MiddleLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_DeviceAddressVal);
-			ssceel.StyleID = SL.HeaderTable_MiddleRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DeviceAddressVal);
+			sscell.StyleID = SL.HeaderTable_MiddleRight.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell();
-			ssceel.StyleID = SL.HeaderTable_Space.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell();
+			sscell.StyleID = SL.HeaderTable_Space.ToString();
+			ssrow.AddCell(sscell);
 			
-			ssdataa = new ssData(ssType.String);
+			ssdata = new ssData(ssType.String);
 
-			ssceel = new ssCell(enDataType.DHeader_ValueType);
-			ssdataa.Value = cConst.GetCaptionText(8);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_MiddleLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_ValueType);
+			ssdata.Value = cConst.GetCaptionText(8);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_MiddleLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_ValueTypeVal);
-			ssceel.StyleID = SL.HeaderTable_MiddleRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_ValueTypeVal);
+			sscell.StyleID = SL.HeaderTable_MiddleRight.ToString();
+			ssrow.AddCell(sscell);
 
 			insertNode = ssrow.GetXMLData(XMLDoc);
 			node = Table.InsertAfter(insertNode,node);
@@ -245,39 +245,39 @@ namespace ralnelin
 
 			for ( int k= 0; k<this._offsetX; k++)
 			{
-				ssceel = new ssCell();
-				ssrow.AddCell(ssceel);
+				sscell = new ssCell();
+				ssrow.AddCell(sscell);
 			}
 			
-			ssdataa = new ssData(ssType.String);
+			ssdata = new ssData(ssType.String);
 
 			// This cell gets its tag through the string form of the enum, while the other cells
 			// pass the enum value.
-			ssceel = new ssCell(enDataType.DHeader_DeviceIdent.ToString());
-			ssceel.StyleID = SL.HeaderTable_MiddleLeft.ToString();
-			ssdataa.Value = cConst.GetCaptionText(4);
-			ssceel.Data = ssdataa;
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DeviceIdent.ToString());
+			sscell.StyleID = SL.HeaderTable_MiddleLeft.ToString();
+			ssdata.Value = cConst.GetCaptionText(4);
+			sscell.Data = ssdata;
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_DeviceIdentVal);
-			ssceel.StyleID = SL.HeaderTable_MiddleRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_DeviceIdentVal);
+			sscell.StyleID = SL.HeaderTable_MiddleRight.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell();
-			ssceel.StyleID = SL.HeaderTable_Space.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell();
+			sscell.StyleID = SL.HeaderTable_Space.ToString();
+			ssrow.AddCell(sscell);
 			
-			ssdataa = new ssData(ssType.String);
+			ssdata = new ssData(ssType.String);
 
-			ssceel = new ssCell(enDataType.DHeader_Period);
-			ssdataa.Value = cConst.GetCaptionText(9);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_MiddleLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_Period);
+			ssdata.Value = cConst.GetCaptionText(9);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_MiddleLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_PeriodVal);
-			ssceel.StyleID = SL.HeaderTable_MiddleRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_PeriodVal);
+			sscell.StyleID = SL.HeaderTable_MiddleRight.ToString();
+			ssrow.AddCell(sscell);
 
 			insertNode = ssrow.GetXMLData(XMLDoc);
 			node = Table.InsertAfter(insertNode,node);
@@ -287,37 +287,37 @@ namespace ralnelin
 
 			for ( int k= 0; k<this._offsetX; k++)
 			{
-				ssceel = new ssCell();
-				ssrow.AddCell(ssceel);
+				sscell = new ssCell();
+				ssrow.AddCell(sscell);
 			}
 			// The last row uses the bottom styles, which close the frame. It holds the factory
 			// number and the period count.
-			ssceel = new ssCell(enDataType.DHeader_FactoryNumber);
-			ssdataa = new ssData(ssType.String);
-			ssdataa.Value = cConst.GetCaptionText(60);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_BottomLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_FactoryNumber);
+			ssdata = new ssData(ssType.String);
+			ssdata.Value = cConst.GetCaptionText(60);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_BottomLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_FactoryNumberVal);
-			ssdataa = new ssData(ssType.String);
-			ssceel.StyleID = SL.HeaderTable_BottomRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_FactoryNumberVal);
+			ssdata = new ssData(ssType.String);
+			sscell.StyleID = SL.HeaderTable_BottomRight.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell();
-			ssceel.StyleID = SL.HeaderTable_Space.ToString();
-			ssrow.AddCell(ssceel);
-			ssdataa = new ssData(ssType.String);
+			sscell = new ssCell();
+			sscell.StyleID = SL.HeaderTable_Space.ToString();
+			ssrow.AddCell(sscell);
+			ssdata = new ssData(ssType.String);
 
-			ssceel = new ssCell(enDataType.DHeader_PeriodCount);
-			ssdataa.Value = cConst.GetCaptionText(10);
-			ssceel.Data = ssdataa;
-			ssceel.StyleID = SL.HeaderTable_BottomLeft.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_PeriodCount);
+			ssdata.Value = cConst.GetCaptionText(10);
+			sscell.Data = ssdata;
+			sscell.StyleID = SL.HeaderTable_BottomLeft.ToString();
+			ssrow.AddCell(sscell);
 
-			ssceel = new ssCell(enDataType.DHeader_PeriodCountVal);
-			ssceel.StyleID = SL.HeaderTable_BottomRight.ToString();
-			ssrow.AddCell(ssceel);
+			sscell = new ssCell(enDataType.DHeader_PeriodCountVal);
+			sscell.StyleID = SL.HeaderTable_BottomRight.ToString();
+			ssrow.AddCell(sscell);
 
 			if ( _offsetY == 0 )
 			{				

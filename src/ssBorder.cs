@@ -88,27 +88,27 @@ namespace ralnelin
             CultureInfo ciProvider = new CultureInfo("en-US");
 
             XmlElement elBorder;  // Element node
-            XmlAttribute xaPosition;    // Attribute Node
+            XmlAttribute xaAttribute;    // Attribute Node
 
             elBorder = XMLDoc.CreateElement("ss", "Border", "urn:schemas-microsoft-com:office:spreadsheet");
 
-            xaPosition = elBorder.SetAttributeNode("Position", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute = elBorder.SetAttributeNode("Position", "urn:schemas-microsoft-com:office:spreadsheet");
             // Position and LineStyle index the XMLDef tables by enum value, so the enum order must
             // match those tables.
-            xaPosition.Value = XMLDef.vssPosition[(int)_Position];
+            xaAttribute.Value = XMLDef.vssPosition[(int)_Position];
 
-            xaPosition = elBorder.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaPosition.Value = _Color;
+            xaAttribute = elBorder.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute.Value = _Color;
 
             // LineStyle is left out when it is _IsEmpty.
             if (_LineStyle != ssLineStyle._IsEmpty)
             {
-                xaPosition = elBorder.SetAttributeNode("LineStyle", "urn:schemas-microsoft-com:office:spreadsheet");
-                xaPosition.Value = XMLDef.vssLineStyle[(int)_LineStyle];
+                xaAttribute = elBorder.SetAttributeNode("LineStyle", "urn:schemas-microsoft-com:office:spreadsheet");
+                xaAttribute.Value = XMLDef.vssLineStyle[(int)_LineStyle];
             }
 
-            xaPosition = elBorder.SetAttributeNode("Weight", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaPosition.Value = _Weigth.ToString("0.00", ciProvider);
+            xaAttribute = elBorder.SetAttributeNode("Weight", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute.Value = _Weigth.ToString("0.00", ciProvider);
 
             return elBorder;
         }

@@ -28,27 +28,27 @@ namespace ralnelin
             // when it is set. Color is written as #RRGGBB, black unless set. Italic, Underline,
             // Strikethrough, Outline and Shadow are not written.
             XmlElement xeFont;  // Element node
-            XmlAttribute xaColor;    // Attribute Node
+            XmlAttribute xaAttribute;    // Attribute Node
 
             xeFont = XMLDoc.CreateElement("ss", "Font", "urn:schemas-microsoft-com:office:spreadsheet");
 
             //FontName
-            xaColor = xeFont.SetAttributeNode("FontName", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaColor.Value = _FontName;
+            xaAttribute = xeFont.SetAttributeNode("FontName", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute.Value = _FontName;
 
             if (_Bold)
             {
-                xaColor = xeFont.SetAttributeNode("Bold", "urn:schemas-microsoft-com:office:spreadsheet");
-                xaColor.Value = "1";
+                xaAttribute = xeFont.SetAttributeNode("Bold", "urn:schemas-microsoft-com:office:spreadsheet");
+                xaAttribute.Value = "1";
             }
 
             //Color
-            xaColor = xeFont.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaColor.Value = _Color;
+            xaAttribute = xeFont.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute.Value = _Color;
 
-            xaColor = xeFont.SetAttributeNode("Size", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute = xeFont.SetAttributeNode("Size", "urn:schemas-microsoft-com:office:spreadsheet");
             // Size is a byte, so only whole sizes from 0 to 255 can be written.
-            xaColor.Value = Size.ToString();
+            xaAttribute.Value = Size.ToString();
 
             return xeFont;
         }

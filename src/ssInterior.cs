@@ -60,7 +60,7 @@ namespace ralnelin
         public XmlNode GetXMLData(XmlDocument XMLDoc)
         {
             XmlElement xeInterior;  // Element node
-            XmlAttribute xaPosition;    // Attribute Node
+            XmlAttribute xaAttribute;    // Attribute Node
 
             xeInterior = XMLDoc.CreateElement("ss", "Interior", "urn:schemas-microsoft-com:office:spreadsheet");
 
@@ -68,16 +68,16 @@ namespace ralnelin
             // XMLDef.vssPattern by enum value, so the ssPattern order must match that table.
             if (Pattern != ssPattern._IsEmty)
             {
-                xaPosition = xeInterior.SetAttributeNode("Pattern", "urn:schemas-microsoft-com:office:spreadsheet");
-                xaPosition.Value = XMLDef.vssPattern[(int)Pattern];
+                xaAttribute = xeInterior.SetAttributeNode("Pattern", "urn:schemas-microsoft-com:office:spreadsheet");
+                xaAttribute.Value = XMLDef.vssPattern[(int)Pattern];
             }
 
             // Color and PatternColor are always written, even when the pattern is omitted.
-            xaPosition = xeInterior.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaPosition.Value = Color;
+            xaAttribute = xeInterior.SetAttributeNode("Color", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute.Value = Color;
 
-            xaPosition = xeInterior.SetAttributeNode("PatternColor", "urn:schemas-microsoft-com:office:spreadsheet");
-            xaPosition.Value = _PatternColor;
+            xaAttribute = xeInterior.SetAttributeNode("PatternColor", "urn:schemas-microsoft-com:office:spreadsheet");
+            xaAttribute.Value = _PatternColor;
 
             return xeInterior;
         }

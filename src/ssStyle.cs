@@ -138,14 +138,14 @@ namespace ralnelin
             XmlNodeList StyleNodeList = root.SelectNodes(nodePath, nsmgr);
 
 			XmlNode styles;
-			XmlNode worksheet;
+			XmlNode workbook;
 			
 			// A Styles container is created under the Workbook the first time it is needed.
 			if(StyleNodeList.Count == 0) {
 				styles = XMLDoc.CreateNode(XmlNodeType.Element, "Styles", "urn:schemas-microsoft-com:office:spreadsheet");				
 				nodePath = String.Format("//ss:Workbook");
-				worksheet = root.SelectSingleNode(nodePath, nsmgr);                
-				worksheet.AppendChild(styles);
+				workbook = root.SelectSingleNode(nodePath, nsmgr);                
+				workbook.AppendChild(styles);
 			}
             root = XMLDoc.DocumentElement;
             nodePath = String.Format("//ss:Workbook//ss:Styles//ss:Style");
